@@ -1,0 +1,6 @@
+namespace Analytics.Events.FVD
+{
+    public class FreeFvdForWebDownloaderApplicationCloseEvent : IEvent
+    {
+    }
+}

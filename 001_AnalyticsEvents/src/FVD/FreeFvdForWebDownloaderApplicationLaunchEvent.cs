@@ -1,0 +1,4 @@
+namespace Analytics.Events.FVD
+{
+    public class FreeFvdForWebDownloaderApplicationLaunchEvent : IEvent { }
+}

@@ -1,0 +1,7 @@
+namespace Analytics.Events.FVD
+{
+    public class FvdCloseApplicationEvent : IEvent
+    {
+
+    }
+}

@@ -1,0 +1,6 @@
+namespace Analytics.Events.FVD.PremiumPack
+{
+    public class FvdShowOfferEvent : IEvent
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Analytics.Events.ProductUpdater
+{
+    public class CloseByCrossPushOfferEvent : IEvent
+    {
+    }
+}

@@ -1,0 +1,25 @@
+namespace Monetization.Packs
+{
+    /// <summary>
+    /// Same members in the same order as GoldPackStateMachineTrigger, so members with the same name
+    /// also have the same numeric value.
+    /// </summary>
+    public enum Mp3PackStateMachineTrigger
+    {
+        OfferPayPalButtonClicked,
+        OfferFastSpringButtonClicked,
+        UrlOpened,
+        OfferShow,
+        OfferAlreadyHaveKeyClicked,
+        CloseClicked,
+        EnterKeyTyping,
+        EnterKeyGetKey,
+        EnterKeyGetFreeKey,
+        EnterKeyAccept,
+        EnterKeyInstalledShow,
+        SuccessDialogOkClicked,
+        SuccessDialogShow,
+        CompletedEventFired,
+        OpenedReferalUrl,
+    }
+}

@@ -1,0 +1,25 @@
+namespace Monetization.Packs
+{
+    /// <summary>
+    /// Same as GoldPackSellingState without OpenReferalUrl, so states from EnterKey onward are one
+    /// lower (4 against 5).
+    /// </summary>
+    public enum WebPackSellingState
+    {
+        Initial,
+        Offer,
+        OpenPayPalUrl,
+        OpenFastSpringUrl,
+        EnterKey,
+        EnterKeyTyping,
+        DiscountOffer,
+        OpenPayPalUrlFromDiscount,
+        OpenFastSpringUrlFromDiscount,
+        EnterKeyFromDiscount,
+        EnterKeyTypingFromDiscount,
+        EnterKeyAccept,
+        EnterKeyInstalled,
+        SuccessDialog,
+        Completed
+    }
+}

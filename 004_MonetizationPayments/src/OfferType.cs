@@ -1,0 +1,11 @@
+namespace Monetization.Payments
+{
+    public enum OfferType
+    {
+        OneYear,
+        Unlimited,
+        SubscriptionWeek,
+        SubscriptionMonth,
+        SubscriptionSixMonths
+    }
+}

@@ -1,0 +1,67 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Net.Http;
+using Common.Tools;
+
+namespace Monetization.Payments.PaymentExperiment
+{
+    public class RemotePaymentExperimentProvider : IExperimentProvider
+    {
+        private const string ExperimentHeader = "X-Experiment";
+        private readonly HttpClient _httpClient;
+        private readonly string _directLinkServiceBaseUrl;
+
+        public RemotePaymentExperimentProvider(IEnvironmentProvider environmentProvider, HttpClient httpClient)
+        {
+            _httpClient = httpClient;
+            _directLinkServiceBaseUrl = environmentProvider.GetEnvironment() == ApplicationEnvironment.Production
+                                            ? "https://direct.shop.example"
+                                            : "http://staging-direct.shop.example";
+        }
+
+        public PaymentExperiment ProvideExperiment(string productName, string paymentButton, double paymentAmount, string country, string referrer,string experimentValue)
+        {
+            string responseUri = string.Format("{0}/payment?", _directLinkServiceBaseUrl) +
+                                 string.Format("productName={0}", productName) +
+                                 string.Format("&paymentButton={0}", paymentButton) +
+                                 string.Format("&price={0}", paymentAmount.ToString(CultureInfo.InvariantCulture)) +
+                                 string.Format("&country={0}", country) +
+                                 string.Format("&referrer={0}", referrer);
+
+            AddExperimentHeader(experimentValue);
+            var message = _httpClient.GetAsync(responseUri).Result;
+
+            if (message.StatusCode == System.Net.HttpStatusCode.Moved || message.StatusCode == System.Net.HttpStatusCode.MovedPermanently)
+            {
+                string newUri = string.Empty;
+                string experimentKey = string.Empty;
+                System.Collections.Generic.IEnumerable<string> expValues = null;
+                if (message.Headers.TryGetValues(ExperimentHeader, out expValues))
+                {
+                    experimentKey = expValues.First();
+
+                    if (message.Headers.Location != null)
+                    {
+                        newUri = message.Headers.Location.AbsoluteUri;
+                    }
+                }
+
+                return new PaymentExperiment(experimentKey, newUri);
+            }
+            return new PaymentExperiment(string.Empty, string.Empty);
+        }
+
+        private void AddExperimentHeader(string experimentValue)
+        {
+            if (_httpClient.DefaultRequestHeaders.Contains(ExperimentHeader))
+            {
+                _httpClient.DefaultRequestHeaders.Remove(ExperimentHeader);
+            }
+            if (!string.IsNullOrEmpty(experimentValue))
+            {
+                _httpClient.DefaultRequestHeaders.Add(ExperimentHeader, experimentValue);
+            }
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Monetization.Payments.PriceProvidersInterfaces
+{
+    public interface IDiscountPriceProvider
+    {
+        double GetDiscountPrice();
+        int GetDiscount();
+    }
+}

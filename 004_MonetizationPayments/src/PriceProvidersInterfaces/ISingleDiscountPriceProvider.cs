@@ -1,0 +1,8 @@
+namespace Monetization.Payments.PriceProvidersInterfaces
+{
+    public interface ISingleDiscountPriceProvider
+    {
+        double GetPriceWithDiscount();
+        double GetPriceWithoutDiscount();
+    }
+}

@@ -1,0 +1,9 @@
+namespace Monetization.Payments.PriceProvidersInterfaces
+{
+    public interface ISubscriptionPricesProvider
+    {
+        double GetShortPeriodPrice();
+        double GetLongPeriodPrice();
+        double GetUnlimitedPeriodPrice();
+    }
+}

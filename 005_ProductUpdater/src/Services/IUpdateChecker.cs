@@ -1,0 +1,12 @@
+using ProductUpdater.Model;
+
+namespace ProductUpdater.Services
+{
+    public interface IUpdateChecker
+    {
+        /// <summary>
+        /// Only reports availability; downloading is left to IUpdateDownloader.
+        /// </summary>
+        bool IsNewVersionAvailable(IDravotoApplication dravotoApplication);
+    }
+}

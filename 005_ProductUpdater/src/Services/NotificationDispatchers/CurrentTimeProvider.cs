@@ -1,0 +1,12 @@
+using System;
+
+namespace ProductUpdater.Services.NotificationDispatchers
+{
+    public class CurrentTimeProvider : ICurrentTimeProvider
+    {
+        public DateTime GetCurrentDateTime()
+        {
+            return DateTime.Now;
+        }
+    }
+}

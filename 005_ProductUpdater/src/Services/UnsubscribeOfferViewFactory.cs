@@ -1,0 +1,13 @@
+using ProductUpdater.Views;
+
+namespace ProductUpdater.Services
+{
+    public class UnsubscribeOfferViewFactory : IUnsubscribeOfferViewFactory
+    {
+        public IView CreateOfferView()
+        {
+            var view = new UnsubscribeOfferView();
+            return view;
+        }
+    }
+}
