@@ -28,7 +28,7 @@ namespace ProductUpdater.Model
             }
         }
 
-        public (bool success, DateTime value) ReadDateTime(RegistryKey registryKey, string path, string keyName, CultureInfo cultureInfo)
+        public (bool result, DateTime date) ReadDateTime(RegistryKey registryKey, string path, string keyName, CultureInfo cultureInfo)
         {
             using (var rk = registryKey.OpenSubKey(path))
             {

@@ -3,6 +3,7 @@ using Analytics;
 using Common.Tools;
 using Common.Tools.Web;
 using Microsoft.Win32;
+using Monetization.Packs;
 using Monetization.Payments;
 using Monetization.Payments.PriceProvidersInterfaces;
 using ProductUpdater.Services;
