@@ -1,0 +1,9 @@
+namespace FmUpdater
+{
+	public enum UpdateStatus
+	{
+		NotAvailable,
+		Available,
+		Failed
+	}
+}

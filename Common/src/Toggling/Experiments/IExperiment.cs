@@ -1,0 +1,9 @@
+namespace Toggling.Experiments
+{
+	public interface IExperiment<out TVariant>
+	{
+		bool IsFirstLaunched { get; }
+
+		TVariant Variant { get; }
+	}
+}

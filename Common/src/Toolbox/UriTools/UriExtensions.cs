@@ -1,0 +1,10 @@
+namespace Toolbox.UriTools
+{
+	public static class UriExtensions
+	{
+		public static FluentUri AsUri(this string uri)
+		{
+			return new FluentUri(uri);
+		}
+	}
+}
