@@ -1,0 +1,9 @@
+namespace Common.Tools
+{
+	public enum Hive
+	{
+		CurrentUser,
+		LocalMachine,
+		HKLM = LocalMachine
+	}
+}

@@ -1,0 +1,8 @@
+namespace Common.Tools
+{
+	public interface IRegedit
+	{
+		RegeditSession OpenReadonlySession();
+		RegeditSession OpenSession();
+	}
+}
