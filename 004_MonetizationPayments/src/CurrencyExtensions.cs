@@ -1,0 +1,10 @@
+namespace Monetization.Payments
+{
+    public static class CurrencyExtensions
+    {
+        public static string ToCurrencyCode(this Currency currency)
+        {
+            return currency == Currency.Euro ? "EUR" : "USD";
+        }
+    }
+}
