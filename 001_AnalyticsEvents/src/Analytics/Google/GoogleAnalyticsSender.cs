@@ -8,8 +8,8 @@ using System.Threading.Tasks;
 using Analytics.Events;
 using Analytics.Events.FAC;
 using Analytics.Events.FVC;
-using Analytics.Events.FVC.ActivationHypothesis;
-using Analytics.Events.FVC.GTAdvancedSubscription;
+using static Analytics.Events.FVC.ActivationHypothesis;
+using static Analytics.Events.FVC.GTAdvancedSubscription;
 using Analytics.Events.FVC.SplitTests.FvcInApp;
 using Analytics.Events.FVD;
 using Analytics.Events.FVD.AdvancedCrossSaleSplitTest;
@@ -621,40 +621,40 @@ namespace Analytics.Google
 				case GetStartedButtonClicked _:
 					SendGoogleAnalyticsEvent(FvcExperimentsTrackingId, ActivationHypothesis, "click_get_start");
 					break;
-				case Analytics.Events.FVC.HidePresetsWindow.FirstStartEvent e:
+				case global::Analytics.Events.FVC.HidePresetsWindow.FirstStartEvent e:
 					SendGoogleAnalyticsEvent(GtExperimentsTrackingId, "HidePresetsWindow", "first_open_fvс", e.Group.GroupName);
 					break;
-				case Analytics.Events.FVC.HidePresetsWindow.CancelConvert e:
+				case global::Analytics.Events.FVC.HidePresetsWindow.CancelConvert e:
 					SendGoogleAnalyticsEvent(GtExperimentsTrackingId, "HidePresetsWindow", "cancel_convert", e.Group.GroupName);
 					break;
-				case Analytics.Events.FVC.HidePresetsWindow.CloseButtonClicked _:
+				case global::Analytics.Events.FVC.HidePresetsWindow.CloseButtonClicked _:
 					SendGoogleAnalyticsEvent(GtExperimentsTrackingId, "HidePresetsWindow", "close_window");
 					break;
-				case Analytics.Events.FVC.HidePresetsWindow.ButtonClick _:
+				case global::Analytics.Events.FVC.HidePresetsWindow.ButtonClick _:
 					SendGoogleAnalyticsEvent(GtExperimentsTrackingId, "HidePresetsWindow", "click_on_button");
 					break;
-				case Analytics.Events.FVC.GTChoosingFormatPopup.FirstStartEvent e:
+				case global::Analytics.Events.FVC.GTChoosingFormatPopup.FirstStartEvent e:
 					SendGoogleAnalyticsEvent(GtExperimentsTrackingId, "GTChoosingFormatPopup", "first_open_fvc", e.Group.GroupName);
 					break;
-				case Analytics.Events.FVC.GTChoosingFormatPopup.ShowWindow _:
+				case global::Analytics.Events.FVC.GTChoosingFormatPopup.ShowWindow _:
 					SendGoogleAnalyticsEvent(GtExperimentsTrackingId, "GTChoosingFormatPopup", "show_window");
 					break;
-				case Analytics.Events.FVC.GTChoosingFormatPopup.CloseButtonClicked _:
+				case global::Analytics.Events.FVC.GTChoosingFormatPopup.CloseButtonClicked _:
 					SendGoogleAnalyticsEvent(GtExperimentsTrackingId, "GTChoosingFormatPopup", "close_window");
 					break;
-				case Analytics.Events.FVC.GTChoosingFormatPopup.ButtonClick _:
+				case global::Analytics.Events.FVC.GTChoosingFormatPopup.ButtonClick _:
 					SendGoogleAnalyticsEvent(GtExperimentsTrackingId, "GTChoosingFormatPopup", "click_on_button");
 					break;
-				case Analytics.Events.FVC.GTDragAndDropPopup.FirstStartEvent e:
+				case global::Analytics.Events.FVC.GTDragAndDropPopup.FirstStartEvent e:
 					SendGoogleAnalyticsEvent(GtExperimentsTrackingId, "DragAndDropPopup", "first_open_fvc", e.Group.GroupName);
 					break;
-				case Analytics.Events.FVC.GTDragAndDropPopup.ButtonClick _:
+				case global::Analytics.Events.FVC.GTDragAndDropPopup.ButtonClick _:
 					SendGoogleAnalyticsEvent(GtExperimentsTrackingId, "DragAndDropPopup", "click_on_button");
 					break;
-				case Analytics.Events.FVC.GTDragAndDropPopup.ShowWindow _:
+				case global::Analytics.Events.FVC.GTDragAndDropPopup.ShowWindow _:
 					SendGoogleAnalyticsEvent(GtExperimentsTrackingId, "DragAndDropPopup", "show_window");
 					break;
-				case Analytics.Events.FVC.GTDragAndDropPopup.CloseButtonClicked _:
+				case global::Analytics.Events.FVC.GTDragAndDropPopup.CloseButtonClicked _:
 					SendGoogleAnalyticsEvent(GtExperimentsTrackingId, "DragAndDropPopup", "close_window");
 					break;
 				default:

@@ -1,0 +1,12 @@
+namespace Analytics.AnalyticsProperties
+{
+    public class AnalyticsProperties
+    {
+        public AnalyticsProperties(bool allowedSendToServer)
+        {
+            AllowedSendToServer = allowedSendToServer;
+        }
+
+        public bool AllowedSendToServer { get; }
+    }
+}

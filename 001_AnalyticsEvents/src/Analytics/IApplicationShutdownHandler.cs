@@ -1,0 +1,7 @@
+namespace Analytics
+{
+    public interface IApplicationShutdownHandler
+    {
+        void HandleApplicationShutdown();
+    }
+}

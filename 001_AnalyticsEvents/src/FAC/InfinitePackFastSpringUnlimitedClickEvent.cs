@@ -1,0 +1,6 @@
+namespace Analytics.Events.FAC
+{
+    public class InfinitePackFastSpringUnlimitedClickEvent : IEvent
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace Toggling
+{
+	public class FreeFvdConfigToggle : ConfigToggle
+	{
+		public FreeFvdConfigToggle(bool isEnabled)
+			: base(isEnabled)
+		{
+		}
+	}
+}

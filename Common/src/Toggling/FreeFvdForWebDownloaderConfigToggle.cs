@@ -1,0 +1,10 @@
+namespace Toggling
+{
+	public class FreeFvdForWebDownloaderConfigToggle : ConfigToggle
+	{
+		public FreeFvdForWebDownloaderConfigToggle(bool isEnabled)
+			: base(isEnabled)
+		{
+		}
+	}
+}

@@ -1,0 +1,10 @@
+namespace Toggling
+{
+	public class GrowthTeamConfigToggle : ConfigToggle
+	{
+		public GrowthTeamConfigToggle(bool isEnabled)
+			: base(isEnabled)
+		{
+		}
+	}
+}
