@@ -32,7 +32,7 @@ namespace Monetization.Payments.PaymentExperiment
             AddExperimentHeader(experimentValue);
             var message = _httpClient.GetAsync(responseUri).Result;
 
-            if (message.StatusCode == System.Net.HttpStatusCode.Moved || message.StatusCode == System.Net.HttpStatusCode.MovedPermanently)
+            if (message.StatusCode == System.Net.HttpStatusCode.Redirect || message.StatusCode == System.Net.HttpStatusCode.MovedPermanently)
             {
                 string newUri = string.Empty;
                 string experimentKey = string.Empty;

@@ -1,0 +1,58 @@
+using System;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using Common.Tools;
+using Monetization.Payments.PaymentExperiment;
+using Xunit;
+
+namespace Dravoto.Tests.Payments
+{
+	public class RemotePaymentExperimentProviderTests
+	{
+		private static readonly IEnvironmentProvider Production = new EnvironmentProvider(new Regedit(Hive.CurrentUser, @"Software\DravotoTests\None"));
+
+		[Theory]
+		[InlineData(HttpStatusCode.MovedPermanently, "B", "B", "https://store.example/b")]
+		[InlineData(HttpStatusCode.Redirect, "B", "B", "https://store.example/b")]
+		[InlineData(HttpStatusCode.Redirect, null, "", "")]
+		[InlineData(HttpStatusCode.OK, "B", "", "")]
+		[InlineData(HttpStatusCode.NotFound, null, "", "")]
+		public void OnlyARedirectCarryingTheExperimentHeaderGivesAnExperiment(HttpStatusCode status, string experimentHeader, string expectedKey, string expectedUri)
+		{
+			var handler = new AnsweringHandler(request =>
+			{
+				var answer = new HttpResponseMessage(status);
+				answer.Headers.Location = new Uri("https://store.example/b");
+				if (experimentHeader != null)
+				{
+					answer.Headers.Add("X-Experiment", experimentHeader);
+				}
+				return answer;
+			});
+			var provider = new RemotePaymentExperimentProvider(Production, new HttpClient(handler));
+
+			var experiment = provider.ProvideExperiment("megapack", "card", 9.99, "DE", "user-1", null);
+
+			Assert.Equal(expectedKey, experiment.ExperimentKey);
+			Assert.Equal(expectedUri, experiment.RedirectUri);
+			Assert.Equal("https://direct.shop.example/payment?productName=megapack&paymentButton=card&price=9.99&country=DE&referrer=user-1",
+				handler.Requests.Single().RequestUri.AbsoluteUri);
+		}
+
+		[Fact]
+		public void EachCallSendsOnlyItsOwnExperimentHeader()
+		{
+			var handler = new AnsweringHandler(request => new HttpResponseMessage(HttpStatusCode.OK));
+			var provider = new RemotePaymentExperimentProvider(Production, new HttpClient(handler));
+
+			provider.ProvideExperiment("megapack", "card", 9.99, "DE", "r", "A");
+			provider.ProvideExperiment("megapack", "card", 9.99, "DE", "r", "B");
+			provider.ProvideExperiment("megapack", "card", 9.99, "DE", "r", "");
+
+			Assert.Equal(new[] { "A" }, handler.Requests[0].Headers.GetValues("X-Experiment"));
+			Assert.Equal(new[] { "B" }, handler.Requests[1].Headers.GetValues("X-Experiment"));
+			Assert.False(handler.Requests[2].Headers.Contains("X-Experiment"));
+		}
+	}
+}
