@@ -6,6 +6,11 @@ namespace Monetization.Payments
         Unlimited,
         SubscriptionWeek,
         SubscriptionMonth,
-        SubscriptionSixMonths
+        SubscriptionSixMonths,
+
+        SubscriptionShortPeriod = SubscriptionMonth,
+        SubscriptionLongPeriod = SubscriptionSixMonths,
+        Extended = Unlimited,
+        common = OneYear
     }
 }

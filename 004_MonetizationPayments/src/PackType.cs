@@ -14,6 +14,18 @@ namespace Monetization.Payments
         Infinite,
         Premium,
         ConversionPremium,
-        FvdRemoveBranding
+        FvdRemoveBranding,
+        None,
+
+        WebPackOffers = Web,
+        GoldPackOffers = Gold,
+        MegaPackOffers = Mega,
+        mega = Mega,
+        Mp3PackOffers = Mp3,
+        SubtitlesPackOffers = Subtitles,
+        SuperSpeedPackOffers = SuperSpeed,
+        RemoveBrandingPackOffers = RemoveBranding,
+        SuperSaleOffer = SuperSale,
+        FvdPackOffers = Premium
     }
 }

@@ -1,4 +1,5 @@
 using Common.Tools;
+using Monetization.Payments;
 using Stateless;
 using System;
 using System.Collections.Concurrent;
@@ -204,7 +205,7 @@ namespace Monetization.Packs
             {
                 _triggersStack.Push(trigger);
                 StateMachine<GoldPackSellingState, GoldPackStateMachineTrigger>.TriggerWithParameters<object> t = WrapTriggerWithParameters(trigger);
-                _stateMachine.Fire(t, parameters);
+                _stateMachine.Fire<object>(t, parameters);
             }
             catch (InvalidOperationException ex)
             {

@@ -1,7 +1,7 @@
 namespace Monetization.Services.AnalyticsSenders
 {
     using Analytics;
-    using Analytics.Events.FVC.GTAdvancedSubscription;
+    using static Analytics.Events.FVC.GTAdvancedSubscription;
     using Payments;
 
     /// <summary>

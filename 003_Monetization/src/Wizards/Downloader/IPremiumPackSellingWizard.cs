@@ -2,9 +2,7 @@ namespace Monetization.Wizards.Downloader
 {
     using System;
     using Monetization.Packs.Downloader;
-    using Monetization.MessageBoxes.Payments;
     using Monetization.ResultHandlers;
-    using Monetization.MessageBoxes.SpecialOffers;
 
     /// <summary>
     /// Unlike the gold pack flow, this one also takes barrier and gift results and can start behind

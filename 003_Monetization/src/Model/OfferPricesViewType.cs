@@ -1,0 +1,8 @@
+namespace Monetization.Model
+{
+    public enum OfferPricesViewType
+    {
+        Default = 0,
+        Simplified = 1
+    }
+}

@@ -1,0 +1,9 @@
+namespace Monetization.Services.DesignProviders
+{
+    using Model;
+
+    public interface IDiscountOfferDesignProvider
+    {
+        DiscountOfferDesign GetDiscountOfferDesign();
+    }
+}

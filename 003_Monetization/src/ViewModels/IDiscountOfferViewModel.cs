@@ -1,0 +1,6 @@
+namespace Monetization.ViewModels
+{
+	public interface IDiscountOfferViewModel : IViewModelWithVisibility
+	{
+	}
+}

@@ -1,0 +1,6 @@
+namespace Monetization.ViewModels
+{
+	public interface IOfferViewModel : IViewModelWithVisibility
+	{
+	}
+}

@@ -1,0 +1,6 @@
+namespace Monetization.Wizards.Downloader
+{
+    public enum FvdPremiumPackPurchaseFormSource
+    {
+    }
+}

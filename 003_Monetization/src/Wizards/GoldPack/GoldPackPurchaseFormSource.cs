@@ -1,0 +1,6 @@
+namespace Monetization.Wizards.GoldPack
+{
+    public enum GoldPackPurchaseFormSource
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Monetization.Wizards
+{
+    public enum Mp3PackSellingState
+    {
+    }
+}

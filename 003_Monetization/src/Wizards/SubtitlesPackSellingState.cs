@@ -1,0 +1,6 @@
+namespace Monetization.Wizards
+{
+    public enum SubtitlesPackSellingState
+    {
+    }
+}

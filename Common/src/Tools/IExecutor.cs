@@ -1,0 +1,10 @@
+using System;
+
+namespace Common.Tools
+{
+	public interface IExecutor
+	{
+		void Execute(Action action);
+		void Execute(Action<object> action, object parameter);
+	}
+}
