@@ -20,7 +20,7 @@ namespace Dravoto.Tests.Payments
 		[InlineData(HttpStatusCode.NotFound, null, "", "")]
 		public void OnlyARedirectCarryingTheExperimentHeaderGivesAnExperiment(HttpStatusCode status, string experimentHeader, string expectedKey, string expectedUri)
 		{
-			var handler = new AnsweringHandler(request =>
+			var handler = new RecordingHandler(request =>
 			{
 				var answer = new HttpResponseMessage(status);
 				answer.Headers.Location = new Uri("https://store.example/b");
@@ -37,22 +37,22 @@ namespace Dravoto.Tests.Payments
 			Assert.Equal(expectedKey, experiment.ExperimentKey);
 			Assert.Equal(expectedUri, experiment.RedirectUri);
 			Assert.Equal("https://direct.shop.example/payment?productName=megapack&paymentButton=card&price=9.99&country=DE&referrer=user-1",
-				handler.Requests.Single().RequestUri.AbsoluteUri);
+				handler.Requests.Single().Request.RequestUri.AbsoluteUri);
 		}
 
 		[Fact]
 		public void EachCallSendsOnlyItsOwnExperimentHeader()
 		{
-			var handler = new AnsweringHandler(request => new HttpResponseMessage(HttpStatusCode.OK));
+			var handler = new RecordingHandler(request => new HttpResponseMessage(HttpStatusCode.OK));
 			var provider = new RemotePaymentExperimentProvider(Production, new HttpClient(handler));
 
 			provider.ProvideExperiment("megapack", "card", 9.99, "DE", "r", "A");
 			provider.ProvideExperiment("megapack", "card", 9.99, "DE", "r", "B");
 			provider.ProvideExperiment("megapack", "card", 9.99, "DE", "r", "");
 
-			Assert.Equal(new[] { "A" }, handler.Requests[0].Headers.GetValues("X-Experiment"));
-			Assert.Equal(new[] { "B" }, handler.Requests[1].Headers.GetValues("X-Experiment"));
-			Assert.False(handler.Requests[2].Headers.Contains("X-Experiment"));
+			Assert.Equal(new[] { "A" }, handler.Requests[0].Request.Headers.GetValues("X-Experiment"));
+			Assert.Equal(new[] { "B" }, handler.Requests[1].Request.Headers.GetValues("X-Experiment"));
+			Assert.False(handler.Requests[2].Request.Headers.Contains("X-Experiment"));
 		}
 	}
 }

@@ -48,7 +48,7 @@ namespace Dravoto.Tests.Payments
 			}
 		}
 
-		private RemotePaymentFactory CreateFactory(AnsweringHandler handler)
+		private RemotePaymentFactory CreateFactory(RecordingHandler handler)
 		{
 			var environmentProvider = new EnvironmentProvider(new Regedit(Hive.CurrentUser, @"Software\DravotoTests\None"));
 			var httpClient = new HttpClient(handler);
@@ -59,7 +59,7 @@ namespace Dravoto.Tests.Payments
 		[Fact]
 		public void CardPaymentFollowsTheRemoteExperimentAndKeepsItsKey()
 		{
-			var handler = new AnsweringHandler(request =>
+			var handler = new RecordingHandler(request =>
 			{
 				var answer = new HttpResponseMessage(HttpStatusCode.Redirect);
 				answer.Headers.Location = new Uri("https://store.example/experiment-b");
@@ -72,16 +72,16 @@ namespace Dravoto.Tests.Payments
 			factory.GetCardWebPayment().GenerateLink();
 
 			Assert.Equal("https://direct.shop.example/payment?productName=" + UrlEnd + "&paymentButton=card&price=9.99&country=DE&referrer=" + UserGuid,
-				handler.Requests[0].RequestUri.AbsoluteUri);
-			Assert.False(handler.Requests[0].Headers.Contains("X-Experiment"));
-			Assert.Equal(new[] { "B" }, handler.Requests[1].Headers.GetValues("X-Experiment"));
+				handler.Requests[0].Request.RequestUri.AbsoluteUri);
+			Assert.False(handler.Requests[0].Request.Headers.Contains("X-Experiment"));
+			Assert.Equal(new[] { "B" }, handler.Requests[1].Request.Headers.GetValues("X-Experiment"));
 			Assert.Empty(_events);
 		}
 
 		[Fact]
 		public void CardPaymentWithoutExperimentOpensTheStoreLink()
 		{
-			var factory = CreateFactory(new AnsweringHandler(request => new HttpResponseMessage(HttpStatusCode.OK)));
+			var factory = CreateFactory(new RecordingHandler(request => new HttpResponseMessage(HttpStatusCode.OK)));
 
 			var link = factory.GetCardWebPayment().GenerateLink();
 
@@ -92,14 +92,14 @@ namespace Dravoto.Tests.Payments
 		[Fact]
 		public void PayPalPaymentTakesTheLinkTheServiceSupplies()
 		{
-			var handler = new AnsweringHandler(request => new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent("https://paypal.example/pay?token=1") });
+			var handler = new RecordingHandler(request => new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent("https://paypal.example/pay?token=1") });
 			var payment = CreateFactory(handler).GetPayPalPayment();
 			var session = Guid.NewGuid();
 			payment.SetPaymentSessionGuid(session);
 
 			Assert.Equal("https://paypal.example/pay?token=1", payment.GenerateLink());
 			Assert.Equal("https://direct.shop.example/paypal?productId=megapack-paypal&price=9.99&currency=EUR&culture=de-DE&paymentSessionId=" + session + "&discount=0",
-				handler.Requests.Single().RequestUri.AbsoluteUri);
+				handler.Requests.Single().Request.RequestUri.AbsoluteUri);
 			Assert.Empty(_events);
 		}
 
@@ -108,7 +108,7 @@ namespace Dravoto.Tests.Payments
 		[InlineData(HttpStatusCode.OK, "")]
 		public void PayPalPaymentFallsBackToTheDefaultLink(HttpStatusCode status, string body)
 		{
-			var payment = CreateFactory(new AnsweringHandler(request => new HttpResponseMessage(status) { Content = new StringContent(body) })).GetPayPalPayment();
+			var payment = CreateFactory(new RecordingHandler(request => new HttpResponseMessage(status) { Content = new StringContent(body) })).GetPayPalPayment();
 
 			Assert.StartsWith("https://www.paypal.com/cgi-bin/webscr?cmd=_xclick&business=megapack%40team.shop.example", payment.GenerateLink());
 			Assert.IsType<DefaultPaypalPaymentLinkGeneratedEvent>(_events.Single());
