@@ -1,4 +1,3 @@
-using Monetization.Payments.Model;
 using ProductUpdater.Model;
 
 namespace ProductUpdater.Services

@@ -1,0 +1,10 @@
+namespace ProductUpdater.Views
+{
+    public partial class UnsubscribeOfferView : IView
+    {
+        public UnsubscribeOfferView()
+        {
+            InitializeComponent();
+        }
+    }
+}
