@@ -11,6 +11,7 @@ using Analytics.Google;
 using Common.Tools;
 using Common.Tools.Web;
 using FmUpdater;
+using Monetization.Packs;
 using ProductUpdater.Model;
 using ProductUpdater.Model.Experiments;
 using ProductUpdater.Services;
@@ -28,6 +29,7 @@ namespace ProductUpdater
 		private readonly List<object> _views = new List<object>();
 
 		private NotificationDispatcher _dispatcher;
+		private UnsubscribeOffer _unsubscribeOffer;
 		private IAnalytics _analytics;
 		private Settings _settings;
 		private StreamWriter _stdOutWriter;
@@ -50,6 +52,9 @@ namespace ProductUpdater
 			// seconds.
 			var firstNotificationDelay = TimeSpan.FromMinutes(5);
 			var unsubscribeOfferDelayForOpenKey = "UnsubscribeOfferDelay";
+			// Default delay before a repeated unsubscribe offer. An UnsubscribeOfferDelay argument
+			// overrides it, given in seconds.
+			var unsubscribeOfferDelay = TimeSpan.FromMinutes(5);
 
 			var httpClient = new CustomHttpClient();
 
@@ -78,6 +83,7 @@ namespace ProductUpdater
 					Application.Current.Shutdown(1);
 					return;
 				}
+				unsubscribeOfferDelay = TimeSpan.FromSeconds(delayInSeconds);
 			}
 
 			var peepholeStream = new Peephole();
@@ -121,6 +127,8 @@ namespace ProductUpdater
 			peepholeStream.WriteLine($"Delay between notifications: {delayBetweenNotifications}");
 			peepholeStream.WriteLine($"First notification delay: {firstNotificationDelay}");
 			peepholeStream.WriteLine(string.Empty);
+
+			StartUnsubscribeOffer(installedApplicationProvider.InstalledApplicatons, userGuid, httpClient, unsubscribeOfferDelay);
 
 			var notifierProvider = new NotifierProvider(_settings, updaters, delayBetweenNotifications, new CurrentTimeProvider());
 			// Built last so the provider sees every notifier. Dispatch starts the schedule.
@@ -195,6 +203,25 @@ namespace ProductUpdater
 			viewModels.Add(trayPushOfferViewModel);
 		}
 
+		/// <summary>
+		/// The offer to users who cancelled every subscription. Its count and last display time are
+		/// kept under the updater's key; key activations are read from each installed product's key.
+		/// </summary>
+		private void StartUnsubscribeOffer(IEnumerable<DravotoApplication> apps, Guid userId, IHttpClient httpClient, TimeSpan delay)
+		{
+			var regedit = new Regedit(Hive.CurrentUser, @"Software\Dravoto\ProductUpdater");
+			var currencyProvider = new OfferCurrencyProvider();
+			var subscriptionsLoader = new PeriodicSubscriptionsStateLoader(httpClient, string.Format(SubscriptionsUrlTemplate, userId.ToString("D")), new SchedulerFactory(), TimeSpan.FromHours(1));
+			var kiosk = new Kiosk(new FastSpringSystem(new AsyncExecutor(), new UrlOpener(), new ProductUpdaterFastSpringLinkGenerator(), null), currencyProvider);
+			var lastKeyActivationInfoProvider = new AggregatedLastKeyActivationInfoProvider(apps
+				.Select(app => new LastKeyActivationInfoProvider(new Regedit(Hive.CurrentUser, @"Software\Dravoto\" + app.AppType.GetString()))).ToList());
+
+			_unsubscribeOffer = new UnsubscribeOffer(new UnsubscribeOfferViewFactory(), subscriptionsLoader, currencyProvider, kiosk, _analytics,
+				new ThreadDispatcher(Dispatcher), new DisplayNumberCounter(regedit), _settings.OfferOnUnsubscribeMaximumNumberOfDisplay,
+				new LastDisplayTimeInfoProvider(regedit), lastKeyActivationInfoProvider, new Sleeper(), delay);
+			_unsubscribeOffer.Run();
+		}
+
 		private GiftExperimentVariants InitGiftExperiment(IAnalytics analytics)
 		{
 			var giftExperiment = new VideoConverterExperiments().Gift;
@@ -237,6 +264,8 @@ namespace ProductUpdater
 		}
 
 		private string GetSettingsJson() => new SettingsRetriever().GetSettings(GetSettingsUrl());
+
+		private static string SubscriptionsUrlTemplate => "https://subscriptions.dravoto.example/api/v1/users/{0}/subscriptions";
 
 		private static string RemoteSettingsUrlTemplate => "http://settings-host.example/settings/updater_settings.{0}.json";
 

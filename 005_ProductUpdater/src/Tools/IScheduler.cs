@@ -2,5 +2,6 @@ namespace ProductUpdater.Tools
 {
     public interface IScheduler
     {
+        void Stop();
     }
 }

@@ -16,5 +16,10 @@ namespace ProductUpdater.Tools
             _timer.Elapsed += (sender, args) => action();
             _timer.Start();
         }
+
+        public void Stop()
+        {
+            _timer.Stop();
+        }
     }
 }
