@@ -28,7 +28,7 @@ namespace Dravoto.Tests.ProductUpdater
 
 			var offer = new Offer(provider.GetOneYearPrice(), Products.Vc, PackType.mega, OfferType.common, Currency.Usd, "MEGA", 0d);
 			var link = new ProductUpdaterFastSpringLinkGenerator().GenerateLinkFor(new PaymentInfo(Guid.NewGuid(), offer));
-			Assert.Equal($"https://sites.fastspring.com/obsania/product/dravotovideoconvertermegapack1year?tags=total={oneYear * 100}&coupon=MEGA", link);
+			Assert.Equal($"https://sites.fastspring.com/obsania/product/dravotovideoconvertermegapack1year?tags=total={oneYear * 100}&currency=USD&coupon=MEGA", link);
 		}
 	}
 }
