@@ -5,7 +5,6 @@ using System.Net;
 using System.Net.Http;
 using System.Web;
 using Common.Tools;
-using Dravoto.Tests.Payments;
 using Monetization.Payments;
 using Monetization.Payments.DefaultPaymentUriProviders;
 using SplitTesting;
@@ -18,7 +17,7 @@ namespace Dravoto.Tests.Monetization
 	{
 		private static readonly Guid Session = new Guid("11111111-2222-3333-4444-555555555555");
 		private readonly Prices _prices = new Prices();
-		private readonly AnsweringHandler _payPalService = new AnsweringHandler(request => new HttpResponseMessage(HttpStatusCode.OK)
+		private readonly RecordingHandler _payPalService = new RecordingHandler(request => new HttpResponseMessage(HttpStatusCode.OK)
 			{ Content = new StringContent("https://paypal.example/checkout/1") });
 
 		ApplicationEnvironment IEnvironmentProvider.GetEnvironment() => ApplicationEnvironment.Staging;
@@ -97,7 +96,7 @@ namespace Dravoto.Tests.Monetization
 			foreach (var offer in offers)
 				Assert.Equal("https://paypal.example/checkout/1", Link(Generator("PayPal"), offer));
 
-			var queries = _payPalService.Requests.Select(r => HttpUtility.ParseQueryString(r.RequestUri.Query)).ToArray();
+			var queries = _payPalService.Requests.Select(r => HttpUtility.ParseQueryString(r.Request.RequestUri.Query)).ToArray();
 			Assert.Equal(new[] { "dravoto-gold-pack-1-month-sub-promotion", "dravoto-gold-pack-6-months-sub-promotion",
 				"dravotovideoconvertergoldpackunlimited", "dravoto-gold-pack-exit-offer" }, queries.Select(q => q["productId"]));
 			Assert.Equal(new[] { "11", "12", "3", "5" }, queries.Select(q => q["price"]));
