@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using Common.Tools;
 using Microsoft.Win32;
 using ProductUpdater.Model;
+using ProductUpdater.Model.Experiments;
+using Toggling.Experiments;
 using Xunit;
 
 namespace Dravoto.Tests.ProductUpdater
@@ -59,6 +62,24 @@ namespace Dravoto.Tests.ProductUpdater
 				session.SetValue("LastKeyActivationTime", new DateTime(2026, 1, 2).ToString(CultureInfo.InvariantCulture));
 			}
 			Assert.Equal(new DateTime(2026, 1, 2), new AggregatedLastKeyActivationInfoProvider(new[] { never, activated }).GetLastKeyActivationTime());
+		}
+
+		[Fact]
+		public void GiftExperiment_DealsOnTheFirstLaunch_ThenKeepsTheStoredVariant()
+		{
+			var storage = new RegistryBasedVariantStorage(new Regedit(Hive.CurrentUser, KeyPath));
+			var percents = new Dictionary<GiftExperimentVariants, int> { { GiftExperimentVariants.OfferDissapear, 100 } };
+			GiftExperiment Experiment() => new GiftExperiment(new ExperimentVariants<GiftExperimentVariants>(),
+				new EngagedCroupier<GiftExperimentVariants>(percents, new OrdinaryRandom()), storage, new VariantConverter<GiftExperimentVariants>());
+
+			var first = Experiment();
+			percents = new Dictionary<GiftExperimentVariants, int> { { GiftExperimentVariants.OfferAppear, 100 } };
+			var second = Experiment();
+
+			Assert.True(first.IsFirstLaunched);
+			Assert.Equal(GiftExperimentVariants.OfferDissapear, first.Variant);
+			Assert.False(second.IsFirstLaunched);
+			Assert.Equal(GiftExperimentVariants.OfferDissapear, second.Variant);
 		}
 	}
 }
