@@ -154,7 +154,7 @@ namespace ProductUpdater
 
 		private void SetupTrayPushNotificationsForFvc(DravotoApplication fvcApp, IList<INotifier> viewModels, Guid userId, IAnalytics analytics, Settings settings, IList<object> views, IEnvironmentProvider environmentProvider, IHttpClient httpClient)
 		{
-			// The gift is offered only before it is obtained, only in the Active variant, and not
+			// The gift is offered only before it is obtained, only in the OfferAppear variant, and not
 			// once WebPackActivated is set (false when absent).
 			if (fvcApp.IsGiftObtain == false)
 			{
@@ -165,7 +165,7 @@ namespace ProductUpdater
 				}
 
 				var giftExperimentVariant = InitGiftExperiment(analytics);
-				if (giftExperimentVariant == GiftExperimentVariants.Active)
+				if (giftExperimentVariant == GiftExperimentVariants.OfferAppear)
 				{
 					// Compared by date: installed on the 10th with ShowSinceDaysAfterClose 3 means
 					// shown from the 13th on.
