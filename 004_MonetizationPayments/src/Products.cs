@@ -152,7 +152,6 @@ namespace Monetization.Payments
         MegaPackSubscriptionShortPeriodWithBannerOffer,
         MegaPackSubscriptionLongPeriodWithBannerOffer,
         DravotoMegaPackSub1M1,
-        DravotoMegaPackSub6M,
         DravotoMegaPackSub6M1,
 
         Mp3PackSubscriptionShortPeriodWithBannerOffer,
@@ -184,8 +183,6 @@ namespace Monetization.Payments
         RemoveBrandingWfOffers,
         DravotoPremiumPackSubscription1Month,
         FVDLatestProducts,
-        ShortSubscriptionPeriodWithPromotion,
-        LongSubscriptionPeriodWithPromotion,
 
         // The names below are other names of the products above: the link generators give them
         // the same store id, or the name says the same. They come last so that no new product
@@ -286,6 +283,7 @@ namespace Monetization.Payments
         MegaPackSubscriptionShortPeriod = MegaPackOneMonthSubscription,
         MegaPackSubscriptionLongPeriod = MegaPackSixMonthsSubscription,
         DravotoMegaPackSub1M = MegaPackSubscriptionShortPeriodWithBannerOffer,
+        DravotoMegaPackSub6M = MegaPackSubscriptionLongPeriodWithBannerOffer,
 
         Mp3PackSubscriptionShortPeriod = Mp3PackOneMonthSubscription,
         Mp3PackSubscriptionLongPeriod = Mp3PackSixMonthsSubscription,
@@ -340,6 +338,8 @@ namespace Monetization.Payments
         PremiumConversionOffer1Year = ConversionPremiumOneYear,
         DravotoMP3PackPremium1Year = ConversionPremiumOneYear,
         FVDPremiumPackSubscription1Month = FvdPremiumPackSubscriptionMonth,
+        ShortSubscriptionPeriodWithPromotion = FvdPremiumPackSubscriptionMonth,
+        LongSubscriptionPeriodWithPromotion = FVDLatestProducts,
         FVDPremiumPack = FvdPremiumPack,
         FVDPremiumPack1YearUpgrade = FvdPremiumPack1Year,
         FVDPremiumPackUnlimitedUpgrade = FvdPremiumPackUnlimited

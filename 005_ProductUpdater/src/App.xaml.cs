@@ -154,8 +154,8 @@ namespace ProductUpdater
 
 		private void SetupTrayPushNotificationsForFvc(DravotoApplication fvcApp, IList<INotifier> viewModels, Guid userId, IAnalytics analytics, Settings settings, IList<object> views, IEnvironmentProvider environmentProvider, IHttpClient httpClient)
 		{
-			// The gift is offered only before it is obtained, only in the OfferAppear variant, and not
-			// once WebPackActivated is set (false when absent).
+			// The gift is offered only before it is obtained, only in the OfferAppear variant, only when
+			// the settings have a gift section, and not once WebPackActivated is set (false when absent).
 			if (fvcApp.IsGiftObtain == false)
 			{
 				bool webFvcPackActivated;
@@ -165,7 +165,7 @@ namespace ProductUpdater
 				}
 
 				var giftExperimentVariant = InitGiftExperiment(analytics);
-				if (giftExperimentVariant == GiftExperimentVariants.OfferAppear)
+				if (giftExperimentVariant == GiftExperimentVariants.OfferAppear && settings.Gift != null)
 				{
 					// Compared by date: installed on the 10th with ShowSinceDaysAfterClose 3 means
 					// shown from the 13th on.

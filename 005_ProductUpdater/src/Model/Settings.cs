@@ -20,7 +20,7 @@ namespace ProductUpdater.Model
         public int OfferOnUnsubscribeMaximumNumberOfDisplay { get; set; }
 
         [JsonProperty("Gift_Tray")]
-        public GiftTray Gift { get; set; } = new GiftTray();
+        public GiftTray Gift { get; set; }
 
         public Settings(string json)
         {

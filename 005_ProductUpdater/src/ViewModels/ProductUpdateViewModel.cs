@@ -64,14 +64,24 @@ namespace ProductUpdater.ViewModels
         private void Update()
         {
             SendStatisticsIfNeeded(AnalyticsEventType.ClickFakeInMainWindow);
+            var updateType = ShouldSendStatistics ? "fake" : "real";
             Hide();
-            _app.DownloadUpdate(ShouldSendStatistics ? "fake" : "real");
+            _app.DownloadUpdate(updateType);
         }
 
         private void Close()
         {
             SendStatisticsIfNeeded(AnalyticsEventType.CloseFakeInMainWindow);
             Hide();
+        }
+
+        /// <summary>
+        /// A notification counts as a fake update only while it is shown.
+        /// </summary>
+        protected override void Hide()
+        {
+            base.Hide();
+            ShouldSendStatistics = false;
         }
 
         private void SendStatisticsIfNeeded(AnalyticsEventType eventType)

@@ -11,7 +11,7 @@ namespace FmUpdater
 	/// </summary>
 	public static class AppUpdater
 	{
-		public static string ServerUrl { get; set; } = "https://update.dravoto.example/api/v1/latest";
+		private const string ServerUrl = "https://update.dravoto.example/api/v1/latest";
 
 		public static UpdateStatus CheckForUpdate(AppType appType, Version currentVersion, CultureInfo culture)
 		{

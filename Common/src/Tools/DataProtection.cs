@@ -1,21 +1,21 @@
 using System;
-using System.Text;
 
 namespace Common.Tools
 {
 	/// <summary>
-	/// The encoding of values kept in the registry: Base64 of their UTF-8 bytes.
+	/// Stand-in: the protection that the products put on the values they keep in the registry is not
+	/// reproduced here, so nothing is encoded or decoded.
 	/// </summary>
 	public static class DataProtection
 	{
 		public static string EncodeString(string value)
 		{
-			return Convert.ToBase64String(Encoding.UTF8.GetBytes(value));
+			throw new NotSupportedException("The products' registry protection is not reproduced.");
 		}
 
 		public static string DecodeString(string value)
 		{
-			return Encoding.UTF8.GetString(Convert.FromBase64String(value));
+			throw new NotSupportedException("The products' registry protection is not reproduced.");
 		}
 	}
 }

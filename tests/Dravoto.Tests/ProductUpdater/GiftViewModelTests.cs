@@ -31,7 +31,7 @@ namespace Dravoto.Tests.ProductUpdater
 			{
 				session.SetValue("ExePath", _converter);
 			}
-			_gift = new GiftViewModel(this, new Settings("{}"), DateTime.Today, regedit);
+			_gift = new GiftViewModel(this, new Settings("{ Gift_Tray: { Enabled: true } }"), DateTime.Today, regedit);
 			_gift.GiftViewClosed += (sender, args) => _closed++;
 			_gift.Notify();
 		}

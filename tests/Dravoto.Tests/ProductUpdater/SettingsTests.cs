@@ -14,7 +14,7 @@ namespace Dravoto.Tests.ProductUpdater
 		public void Settings_ReadTheRemoteNames_AndKeepDefaultsForWhatIsAbsent()
 		{
 			var settings = new Settings(@"{ Real_Update_Tray: { Enabled: true, CycleIntervalInHours: 12 },
-				Fake_Update_Tray: { UpdateDayOfWeek: 3, FakeUpdateFistShowInDays: 2 }, OfferOnUnsubscribe_MaximumNumberOfDisplay: 4 }");
+				Fake_Update_Tray: { UpdateDayOfWeek: 3, FakeUpdateFistShowInDays: 2 }, OfferOnUnsubscribe_MaximumNumberOfDisplay: 4, Gift_Tray: { Enabled: true } }");
 
 			Assert.True(settings.RealUpdateTray.IsEnabled);
 			Assert.Equal(12, settings.RealUpdateTray.CycleIntervalInHours);
@@ -51,7 +51,7 @@ namespace Dravoto.Tests.ProductUpdater
 			Assert.Equal(24, defaults.RealUpdateTray.CycleIntervalInHours);
 			Assert.Equal(-1, defaults.FakeUpdateTray.UpdateDayOfWeek);
 			Assert.True(defaults.Offer.IsEnabled);
-			Assert.False(defaults.Gift.IsEnabled);
+			Assert.Null(defaults.Gift);
 		}
 	}
 }
