@@ -22,14 +22,14 @@ namespace Dravoto.Tests.Analytics
 		private readonly RecordingHandler _google = new RecordingHandler();
 		private readonly RecordingHandler _backend = new RecordingHandler();
 
-		private global::Analytics.Analytics CreateHub(bool allowedSendToServer = true)
+		private global::Analytics.Analytics CreateHub(bool allowedSendToServer = true, bool throwOnUnhandledEvent = false)
 		{
 			var senders = new List<IAnalyticsSender>
 			{
 				new GoogleAnalyticsSender(new HttpClient(_google), "client-1"),
 				new DravotoAnalyticsSender(new HttpClient(_backend), BackendUrl, "user-1", new AnalyticsProperties(allowedSendToServer))
 			};
-			return new global::Analytics.Analytics(false, senders);
+			return new global::Analytics.Analytics(throwOnUnhandledEvent, senders);
 		}
 
 		private List<Dictionary<string, string>> Hits(global::Analytics.Analytics hub)
@@ -134,10 +134,14 @@ namespace Dravoto.Tests.Analytics
 		[Fact]
 		public void UnknownEventIsDeclinedByBothSendersAndTheStrictHubThrows()
 		{
-			var unknown = new ReactivateKeyShowEvent();
+			var unknown = new UnknownEvent();
+			var google = new GoogleAnalyticsSender(new HttpClient(_google), "client-1");
 
+			Assert.False(google.Send(unknown));
 			Assert.False(new DravotoAnalyticsSender(new HttpClient(_backend), BackendUrl, "user-1", new AnalyticsProperties(true)).Send(unknown));
-			Assert.Throws<NotSupportedException>(() => new global::Analytics.Analytics(true, new List<IAnalyticsSender>()).HandleEvent(unknown));
+			Assert.Throws<NotSupportedException>(() => CreateHub(throwOnUnhandledEvent: true).HandleEvent(unknown));
+			google.HandleApplicationShutdown();
+			Assert.Empty(_google.Requests);
 			Assert.Empty(_backend.Requests);
 		}
 
@@ -168,6 +172,10 @@ namespace Dravoto.Tests.Analytics
 			hub.HandleEvent(new PasteUrlEvent("https://video.example/v"));
 
 			Assert.Empty(_backend.Requests);
+		}
+
+		private class UnknownEvent : IEvent
+		{
 		}
 
 		private static void SpinWait(Func<bool> condition)

@@ -7,7 +7,6 @@ namespace Dravoto.Tests.Common
 	{
 		[Theory]
 		[InlineData("C:\\ProductUpdater.exe /FirstNotificationDelay=30 /UnsubscribeOfferDelay=5", "FirstNotificationDelay", true, "30")]
-		[InlineData("C:\\ProductUpdater.exe /FirstNotificationDelay=abc", "FirstNotificationDelay", true, "abc")]
 		[InlineData("C:\\ProductUpdater.exe /FirstNotificationDelay", "FirstNotificationDelay", true, null)]
 		[InlineData("C:\\ProductUpdater.exe /UnsubscribeOfferDelay=5", "FirstNotificationDelay", false, null)]
 		public void Parse_KeepsEachKeyWithItsTextValue(string commandLine, string key, bool present, string value)

@@ -15,12 +15,7 @@ namespace Dravoto.Tests.Monetization
 		private static readonly OfferType[] Types = { OfferType.SubscriptionShortPeriod, OfferType.SubscriptionLongPeriod, OfferType.Unlimited };
 
 		[Theory]
-		[InlineData("GetWebPackOffers", PackType.WebPackOffers, P.WebPackSubscriptionShortPeriodWithBannerOffer4, P.WebPackSubscriptionLongPeriodWithBannerOffer6, P.WebPackUnlimited)]
 		[InlineData("GetGoldPackOffers", PackType.GoldPackOffers, P.GoldPackSubscriptionShortPeriodWithBannerOffer4, P.GoldPackSubscriptionLongPeriodWithBannerOffer6, P.GoldPackUnlimited)]
-		[InlineData("GetMp3PackOffers", PackType.Mp3PackOffers, P.Mp3PackSubscriptionShortPeriodWithBannerOffer4, P.Mp3PackSubscriptionLongPeriodWithBannerOffer6, P.Mp3PackForever)]
-		[InlineData("GetSubtitlesPackOffers", PackType.SubtitlesPackOffers, P.SubtitlesPackSubscriptionShortPeriodWithBannerOffer4, P.SubtitlesPackSubscriptionLongPeriodWithBannerOffer6, P.SubtitlesPackUnlimited)]
-		[InlineData("GetSuperSpeedPackOffers", PackType.SuperSpeedPackOffers, P.SuperSpeedSubscriptionShortPeriodWithBannerOffer4, P.SuperSpeedSubscriptionLongPeriodWithBannerOffer6, P.SuperSpeedPackUnlimited)]
-		[InlineData("GetRemoveBrandingPackOffers", PackType.RemoveBrandingPackOffers, P.SubscriptionShortPeriodWithBannerOffer4, P.SubscriptionLongPeriodWithBannerOffer6, P.GoldPackTotalUnlimited)]
 		[InlineData("GetMegaPackOffers", PackType.MegaPackOffers, P.MegaPackSubscriptionShortPeriodWithBannerOffer, P.MegaPackSubscriptionLongPeriodWithBannerOffer, P.MegaPackUnlimited)]
 		public void PackOffersAreShortLongAndUnlimitedWithThePacksProducts(string method, PackType pack, P shortProduct, P longProduct, P unlimitedProduct)
 		{

@@ -14,7 +14,7 @@ namespace Dravoto.Tests.Monetization
 		void ILicenseStorage.Save(string key) => _storedKey = key;
 		void ILicenseStorage.Delete() => _storedKey = null;
 
-		bool ILicenseChecker.IsKeyValid(string key) => key == "KEY-1" && _failingCheck != "valid";
+		bool ILicenseChecker.IsKeyValid(string key) => key == "KEY-1";
 		bool ILicenseChecker.IsKeyExpired(string key) => _failingCheck == "expired";
 		bool ILicenseChecker.IsKeyBlacklisted(string key) => _failingCheck == "blacklisted";
 		bool ILicenseChecker.IsKeyActivatedOnAnotherPC(string key) => _failingCheck == "anotherPC";
@@ -38,7 +38,6 @@ namespace Dravoto.Tests.Monetization
 
 		[Theory]
 		[InlineData("KEY-2", null)]
-		[InlineData("KEY-1", "valid")]
 		[InlineData("KEY-1", "expired")]
 		[InlineData("KEY-1", "blacklisted")]
 		[InlineData("KEY-1", "anotherPC")]

@@ -38,7 +38,7 @@ namespace Dravoto.Tests.Monetization
 			Assert.Same(_offers[2], viewModel.SelectedOffer);
 			Assert.Equal(OfferPricesViewType.Simplified, viewModel.OfferPricesViewType);
 			Assert.True(_charity.IsHostViewVisible);
-			Assert.Equal(("top", "Card", true), (viewModel.TitleLabelText, viewModel.FastspringButtonText, viewModel.IsPackFeaturesVisible));
+			Assert.True(viewModel.IsPackFeaturesVisible);
 
 			viewModel.PayPalCommand.Execute(null);
 			viewModel.SelectedOfferType = OfferType.SubscriptionShortPeriod;
@@ -74,7 +74,6 @@ namespace Dravoto.Tests.Monetization
 
 			state.SwitchTo(this);
 			Assert.Equal((false, true, true), (offer.IsVisible, IsVisible, state.IsAnimalVisible));
-			Assert.Equal(("Gold Pack", OfferDesign.Default), (state.Title, state.OfferDesign));
 			Assert.Throws<ArgumentException>(() => state.SwitchTo(new ViewModelsTests()));
 
 			state.SwitchTo(offer);

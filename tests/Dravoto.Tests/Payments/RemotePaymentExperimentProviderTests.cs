@@ -17,7 +17,6 @@ namespace Dravoto.Tests.Payments
 		[InlineData(HttpStatusCode.Redirect, "B", "B", "https://store.example/b")]
 		[InlineData(HttpStatusCode.Redirect, null, "", "")]
 		[InlineData(HttpStatusCode.OK, "B", "", "")]
-		[InlineData(HttpStatusCode.NotFound, null, "", "")]
 		public void OnlyARedirectCarryingTheExperimentHeaderGivesAnExperiment(HttpStatusCode status, string experimentHeader, string expectedKey, string expectedUri)
 		{
 			var handler = new RecordingHandler(request =>

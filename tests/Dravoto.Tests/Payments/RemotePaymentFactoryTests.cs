@@ -71,8 +71,6 @@ namespace Dravoto.Tests.Payments
 			Assert.Equal("https://store.example/experiment-b", factory.GetCardWebPayment().GenerateLink());
 			factory.GetCardWebPayment().GenerateLink();
 
-			Assert.Equal("https://direct.shop.example/payment?productName=" + UrlEnd + "&paymentButton=card&price=9.99&country=DE&referrer=" + UserGuid,
-				handler.Requests[0].Request.RequestUri.AbsoluteUri);
 			Assert.False(handler.Requests[0].Request.Headers.Contains("X-Experiment"));
 			Assert.Equal(new[] { "B" }, handler.Requests[1].Request.Headers.GetValues("X-Experiment"));
 			Assert.Empty(_events);

@@ -3,17 +3,15 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using Common.Tools;
 using Common.Tools.Web;
-using Microsoft.Win32;
-using ProductUpdater.Model;
 using ProductUpdater.Services;
 using Xunit;
 
 namespace Dravoto.Tests.ProductUpdater
 {
-	public class InstallerUrlTests : IEnvironmentProvider, IHttpClient, IDisposable
+	public class InstallerUrlTests : IEnvironmentProvider, IHttpClient, ISegmentProvider
 	{
-		private const string KeyPath = @"Software\DravotoInstallerUrlTest";
 		private readonly List<string> _requests = new List<string>();
+		private string _segment;
 
 		ApplicationEnvironment IEnvironmentProvider.GetEnvironment() => ApplicationEnvironment.Production;
 
@@ -23,21 +21,15 @@ namespace Dravoto.Tests.ProductUpdater
 			return Task.FromResult("{ \"onlineInstallerUrl\": \"http://127.0.0.1/fvc_setup.exe\" }");
 		}
 
-		public void Dispose() => Registry.LocalMachine.DeleteSubKeyTree(KeyPath, false);
+		string ISegmentProvider.GetSegmentName() => _segment;
 
 		[Theory]
-		[InlineData(null, "https://releases.dravoto.example/api/v1/products/fvc/installers/online")]
+		[InlineData("", "https://releases.dravoto.example/api/v1/products/fvc/installers/online")]
 		[InlineData("Beta", "https://releases.dravoto.example/api/v1/products/fvc/installers/online?segment=beta")]
 		public void DistributionApi_GivesTheInstallerOfTheProductsSegment(string segment, string request)
 		{
-			if (segment != null)
-			{
-				using (var key = Registry.LocalMachine.CreateSubKey(KeyPath))
-				{
-					key.SetValue("Segment", segment);
-				}
-			}
-			var provider = new UrlDistributionOnlineInstallerUrlProvider(this, "fvc", this, new SegmentProvider(new RegistryHelper(), KeyPath));
+			_segment = segment;
+			var provider = new UrlDistributionOnlineInstallerUrlProvider(this, "fvc", this, this);
 
 			Assert.Equal(new Uri("http://127.0.0.1/fvc_setup.exe"), provider.GetOnlineInstallerUrl());
 			Assert.Equal(new[] { request }, _requests);

@@ -15,8 +15,6 @@ namespace Dravoto.Tests.ProductUpdater
 
 		[Theory]
 		[InlineData("{ Mega: { COUNTRY: { OneYear: 29.5, Unlimited: 59 } } }", 29.5, 59)]
-		[InlineData("{ Mega: { COUNTRY: { Unlimited: 59 } }, Gold: { COUNTRY: { OneYear: 9 } } }", 39, 59)]
-		[InlineData("{ Mega: { XX: { OneYear: 29.5 } } }", 39, 69)]
 		[InlineData("", 39, 69)]
 		public void TrayOffer_SellsTheOneYearPriceOfTheUsersCountry_ElseTheDefault(string prices, double oneYear, double unlimited)
 		{

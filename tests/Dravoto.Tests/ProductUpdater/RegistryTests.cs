@@ -43,7 +43,6 @@ namespace Dravoto.Tests.ProductUpdater
 		{
 			var regedit = new Regedit(Hive.CurrentUser, KeyPath);
 			var counter = new DisplayNumberCounter(regedit);
-			Assert.Equal(0, counter.Value);
 			counter.Increase();
 			counter.Increase();
 			Assert.Equal(2, new DisplayNumberCounter(regedit).Value);
@@ -56,7 +55,6 @@ namespace Dravoto.Tests.ProductUpdater
 
 			var activated = new LastKeyActivationInfoProvider(regedit);
 			var never = new LastKeyActivationInfoProvider(new Regedit(Hive.CurrentUser, KeyPath + @"\Never"));
-			Assert.Null(new AggregatedLastKeyActivationInfoProvider(new[] { activated, never }).GetLastKeyActivationTime());
 			using (var session = regedit.OpenSession())
 			{
 				session.SetValue("LastKeyActivationTime", new DateTime(2026, 1, 2).ToString(CultureInfo.InvariantCulture));

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.Threading;
 using System.Threading.Tasks;
 using Analytics;
 using Common.Tools;
@@ -16,22 +15,27 @@ using Xunit;
 
 namespace Dravoto.Tests.ProductUpdater
 {
-	public class UnsubscribeOfferTests : IAnalytics, IThreadDispatcher, IHttpClient, IOfferCurrencyProvider, IPaymentSystem, IDisposable
+	public class UnsubscribeOfferTests : IAnalytics, IThreadDispatcher, IHttpClient, IOfferCurrencyProvider, IPaymentSystem, ISchedulerFactory, IScheduler, ISleeper,
+		IDisposable
 	{
 		private const string KeyPath = @"Software\DravotoUnsubscribeOfferTest";
 		private static readonly DateTime LastDisplay = new DateTime(2026, 5, 1, 10, 0, 0);
+		private static readonly TimeSpan Delay = TimeSpan.FromMinutes(5);
 		private readonly Regedit _updater = new Regedit(Hive.CurrentUser, KeyPath);
 		private readonly Regedit _product = new Regedit(Hive.CurrentUser, KeyPath + @"\Product");
 		private readonly PeriodicSubscriptionsStateLoader _loader;
+		private readonly TaskCompletionSource<List<Subscription>> _firstLoad = new TaskCompletionSource<List<Subscription>>();
 		private string _subscriptions = "[]";
-		private int _requests;
+		private Action _tick;
+		private bool _tickStopped;
+		private TimeSpan? _slept;
 		private int _shown;
 		private IPaymentInfo _paid;
 
 		public UnsubscribeOfferTests()
 		{
 			Registry.CurrentUser.DeleteSubKeyTree(KeyPath, false);
-			_loader = new PeriodicSubscriptionsStateLoader(this, "http://127.0.0.1/subscriptions", new SchedulerFactory(), TimeSpan.FromMilliseconds(50));
+			_loader = new PeriodicSubscriptionsStateLoader(this, "http://127.0.0.1/subscriptions", this, TimeSpan.FromHours(1));
 		}
 
 		void IAnalytics.HandleEvent(IEvent @event)
@@ -39,12 +43,23 @@ namespace Dravoto.Tests.ProductUpdater
 		}
 
 		// Counts the offers that would be shown on the UI thread; showing needs WPF.
-		void IThreadDispatcher.Invoke(Action action) => Interlocked.Increment(ref _shown);
+		void IThreadDispatcher.Invoke(Action action) => _shown++;
 
-		Task<string> IHttpClient.GetStringAsync(string url)
+		Task<string> IHttpClient.GetStringAsync(string url) => Task.FromResult(_subscriptions);
+
+		// The loader's periodic load is run by hand through _tick.
+		IScheduler ISchedulerFactory.CreateSchedulerFor(Action action, TimeSpan interval)
 		{
-			Interlocked.Increment(ref _requests);
-			return Task.FromResult(_subscriptions);
+			_tick = action;
+			return this;
+		}
+
+		void IScheduler.Stop() => _tickStopped = true;
+
+		Task ISleeper.Sleep(TimeSpan timeSpan)
+		{
+			_slept = timeSpan;
+			return Task.CompletedTask;
 		}
 
 		Currency IOfferCurrencyProvider.GetCurrency() => Currency.Euro;
@@ -61,37 +76,32 @@ namespace Dravoto.Tests.ProductUpdater
 		{
 			var offer = new UnsubscribeOffer(null, _loader, this, new Kiosk(this, this), this, this, new DisplayNumberCounter(_updater), maximumNumberOfDisplay,
 				new LastDisplayTimeInfoProvider(_updater), new AggregatedLastKeyActivationInfoProvider(new[] { new LastKeyActivationInfoProvider(_product) }),
-				new Sleeper(), TimeSpan.FromMilliseconds(10));
+				this, Delay);
+			// Attached after the offer's own handler, so it completes once the offer has seen the load.
+			_loader.SubscriptionsStateLoaded += subscriptions => _firstLoad.TrySetResult(new List<Subscription>(subscriptions));
 			return offer.Run();
 		}
 
-		private static void WaitFor(Func<bool> condition)
+		// The first load runs on a pool thread; a hang fails the test instead of stalling the run.
+		private async Task<List<Subscription>> FirstLoad()
 		{
-			for (var i = 0; i < 100 && !condition(); i++)
-			{
-				Thread.Sleep(50);
-			}
+			Assert.Same(_firstLoad.Task, await Task.WhenAny(_firstLoad.Task, Task.Delay(TimeSpan.FromSeconds(10))));
+			return await _firstLoad.Task;
 		}
 
 		[Theory]
 		[InlineData("[{isCanceledByUser: true}, {isCanceledByUser: true}]", 1)]
 		[InlineData("[{isCanceledByUser: true}, {isCanceledByUser: false}]", 0)]
 		[InlineData("[]", 0)]
-		public void FirstDisplay_WaitsForSubscriptions_AllCancelledByTheUser(string subscriptions, int shown)
+		public async Task FirstDisplay_WaitsForSubscriptions_AllCancelledByTheUser(string subscriptions, int shown)
 		{
 			_subscriptions = subscriptions;
-			Run(2).Wait();
-
-			WaitFor(() => _shown > 0 || _requests > 2);
-			Thread.Sleep(200);
-			var requests = _requests;
-			Thread.Sleep(200);
+			await Run(2);
+			await FirstLoad();
+			_tick();
 
 			Assert.Equal(shown, _shown);
-			if (shown == 1)
-			{
-				Assert.Equal(requests, _requests);
-			}
+			Assert.Null(_slept);
 		}
 
 		[Theory]
@@ -100,7 +110,7 @@ namespace Dravoto.Tests.ProductUpdater
 		[InlineData(1, 2, 1, false)]
 		[InlineData(2, 2, null, false)]
 		[InlineData(0, 0, null, false)]
-		public void LaterDisplays_AfterTheDelay_BelowTheMaximum_WithoutANewKey(int displayed, int maximum, int? keyActivatedDaysAfterDisplay, bool shown)
+		public async Task LaterDisplays_AfterTheDelay_BelowTheMaximum_WithoutANewKey(int displayed, int maximum, int? keyActivatedDaysAfterDisplay, bool shown)
 		{
 			using (var session = _updater.OpenSession())
 			{
@@ -115,33 +125,24 @@ namespace Dravoto.Tests.ProductUpdater
 				}
 			}
 
-			Run(maximum).Wait();
+			await Run(maximum);
 
 			Assert.Equal(shown ? 1 : 0, _shown);
-			Assert.Equal(0, _requests);
+			Assert.Equal(shown ? Delay : (TimeSpan?)null, _slept);
+			Assert.Null(_tick);
 		}
 
 		[Fact]
-		public void Loader_ReadsTheSubscriptionsJson_UntilStopped()
+		public async Task Loader_ReadsTheSubscriptionsJson_UntilStopped()
 		{
 			_subscriptions = "[{\"status\": \"Inactive\", \"isCanceledByUser\": true, \"product\": \"dravoto-mega-pack-1-month\", \"expirationDate\": \"2026-06-01T00:00:00\"}]";
-			var loaded = new List<Subscription>();
-			_loader.SubscriptionsStateLoaded += subscriptions =>
-			{
-				lock (loaded)
-				{
-					loaded.AddRange(subscriptions);
-				}
-			};
+			_loader.SubscriptionsStateLoaded += subscriptions => _firstLoad.TrySetResult(new List<Subscription>(subscriptions));
 
 			_loader.Start();
-			WaitFor(() => _requests > 2);
+			var loaded = await FirstLoad();
 			_loader.Stop();
-			Thread.Sleep(100);
-			var requests = _requests;
-			Thread.Sleep(200);
 
-			Assert.Equal(requests, _requests);
+			Assert.True(_tickStopped);
 			Assert.Equal(SubscriptionStatuses.Inactive, loaded[0].Status);
 			Assert.True(loaded[0].IsCanceledByUser);
 			Assert.Equal("dravoto-mega-pack-1-month", loaded[0].Product);
