@@ -257,10 +257,9 @@ namespace ProductUpdater
 		private static TimeSpan CalculateDelayBetweenNotifications(int notifiersCount, Settings settings)
 		{
 			// One tick is added before dividing. 24 h is 864,000,000,000 ticks, so 4 notifiers
-			// give exactly 6 h after integer division. Zero notifiers throws
-			// DivideByZeroException.
+			// give exactly 6 h after integer division. Zero notifiers divide by one.
 			var updateCycledIntervalInTicks = TimeSpan.FromHours(settings.RealUpdateTray.CycleIntervalInHours).Add(TimeSpan.FromTicks(1)).Ticks;
-			return TimeSpan.FromTicks(updateCycledIntervalInTicks / notifiersCount);
+			return TimeSpan.FromTicks(updateCycledIntervalInTicks / Math.Max(notifiersCount, 1));
 		}
 
 		private string GetSettingsJson() => new SettingsRetriever().GetSettings(GetSettingsUrl());

@@ -19,7 +19,7 @@ public class Ini
         this.file = file;
         if (!File.Exists(file))
         {
-            Load(file);
+            Load(string.Empty);
         }
         else
         {

@@ -22,5 +22,6 @@ namespace Monetization.Packs
         EnterKeyInstalled,
         SuccessDialog,
         Completed,
+        OpenReferalUrlFromDiscount,
     }
 }

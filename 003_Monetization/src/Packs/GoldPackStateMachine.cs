@@ -39,7 +39,7 @@ namespace Monetization.Packs
 
         /// <summary>
         /// Every fired trigger is recorded here so a rejected transition can report the history.
-        /// The stack is drained only when Fire fails.
+        /// The stack is drained when Fire fails and cleared when the flow is back in Initial.
         /// </summary>
         private readonly ConcurrentStack<GoldPackStateMachineTrigger> _triggersStack
             = new ConcurrentStack<GoldPackStateMachineTrigger>();
@@ -133,13 +133,18 @@ namespace Monetization.Packs
                 .Permit(GoldPackStateMachineTrigger.CloseClicked, GoldPackSellingState.Completed)
                 .Permit(GoldPackStateMachineTrigger.EnterKeyAccept, GoldPackSellingState.EnterKeyAccept)
                 .Permit(GoldPackStateMachineTrigger.EnterKeyGetKey, GoldPackSellingState.DiscountOffer)
-                .Permit(GoldPackStateMachineTrigger.EnterKeyGetFreeKey, GoldPackSellingState.OpenReferalUrl)
+                .Permit(GoldPackStateMachineTrigger.EnterKeyGetFreeKey, GoldPackSellingState.OpenReferalUrlFromDiscount)
                 .OnEntryFrom(WrapTriggerWithParameters(GoldPackStateMachineTrigger.EnterKeyTyping), OnEnterKeyTyping);
 
             // Returning to EnterKeyTyping through OpenedReferalUrl raises no EnterKeyTyping event,
             // because that entry action is bound only to the EnterKeyTyping trigger.
             _stateMachine.Configure(GoldPackSellingState.OpenReferalUrl)
                 .Permit(GoldPackStateMachineTrigger.OpenedReferalUrl, GoldPackSellingState.EnterKeyTyping)
+                .OnEntryFrom(WrapTriggerWithParameters(GoldPackStateMachineTrigger.EnterKeyGetFreeKey),
+                    OnReferalUrlOpening);
+
+            _stateMachine.Configure(GoldPackSellingState.OpenReferalUrlFromDiscount)
+                .Permit(GoldPackStateMachineTrigger.OpenedReferalUrl, GoldPackSellingState.EnterKeyTypingFromDiscount)
                 .OnEntryFrom(WrapTriggerWithParameters(GoldPackStateMachineTrigger.EnterKeyGetFreeKey),
                     OnReferalUrlOpening);
 
@@ -206,6 +211,10 @@ namespace Monetization.Packs
                 _triggersStack.Push(trigger);
                 StateMachine<GoldPackSellingState, GoldPackStateMachineTrigger>.TriggerWithParameters<object> t = WrapTriggerWithParameters(trigger);
                 _stateMachine.Fire<object>(t, parameters);
+                if (CurrentState == GoldPackSellingState.Initial)
+                {
+                    _triggersStack.Clear();
+                }
             }
             catch (InvalidOperationException ex)
             {

@@ -1,8 +1,8 @@
 namespace Monetization.Packs
 {
     /// <summary>
-    /// Same as GoldPackSellingState without OpenReferalUrl, so states from EnterKey onward are one
-    /// lower (4 against 5).
+    /// Same as GoldPackSellingState without its OpenReferalUrl states, so states from EnterKey
+    /// onward are one lower (4 against 5).
     /// </summary>
     public enum WebPackSellingState
     {

@@ -31,7 +31,7 @@ namespace Monetization.Payments.DefaultPaymentUriProviders
             }
             if (!string.IsNullOrEmpty(queryParameters.Referrer))
             {
-                queryValues["referrer"] = queryParameters.Referrer;
+                queryValues["referrer"] = HttpUtility.UrlEncode(queryParameters.Referrer);
             }
             if (currency == Currency.Euro)
             {

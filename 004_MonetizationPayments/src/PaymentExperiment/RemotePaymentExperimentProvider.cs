@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.Linq;
 using System.Net.Http;
+using System.Web;
 using Common.Tools;
 
 namespace Monetization.Payments.PaymentExperiment
@@ -23,14 +24,14 @@ namespace Monetization.Payments.PaymentExperiment
         public PaymentExperiment ProvideExperiment(string productName, string paymentButton, double paymentAmount, string country, string referrer,string experimentValue)
         {
             string responseUri = string.Format("{0}/payment?", _directLinkServiceBaseUrl) +
-                                 string.Format("productName={0}", productName) +
-                                 string.Format("&paymentButton={0}", paymentButton) +
+                                 string.Format("productName={0}", HttpUtility.UrlEncode(productName)) +
+                                 string.Format("&paymentButton={0}", HttpUtility.UrlEncode(paymentButton)) +
                                  string.Format("&price={0}", paymentAmount.ToString(CultureInfo.InvariantCulture)) +
-                                 string.Format("&country={0}", country) +
-                                 string.Format("&referrer={0}", referrer);
+                                 string.Format("&country={0}", HttpUtility.UrlEncode(country)) +
+                                 string.Format("&referrer={0}", HttpUtility.UrlEncode(referrer));
 
             AddExperimentHeader(experimentValue);
-            var message = _httpClient.GetAsync(responseUri).Result;
+            using var message = _httpClient.GetAsync(responseUri).Result;
 
             if (message.StatusCode == System.Net.HttpStatusCode.Redirect || message.StatusCode == System.Net.HttpStatusCode.MovedPermanently)
             {

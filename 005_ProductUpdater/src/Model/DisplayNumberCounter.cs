@@ -30,6 +30,7 @@ namespace ProductUpdater.Model
         {
             using (var session = _regedit.OpenSession())
             {
+                _value = session.GetValue(RegistryKey, 0);
                 session.SetValue(RegistryKey, _value+1);
                 _value += 1;
             }

@@ -21,7 +21,7 @@ namespace ProductUpdater.Services
             {AppType.FYC,    "FYC"},
             {AppType.FYB,    "FYB"}
         };
-        private const string PathToReleasesIni = "http://www.dravoto.example/releases.ini";
+        private const string PathToReleasesIni = "https://www.dravoto.example/releases.ini";
 
 
         public LegacyOnlineInstallerUrlProvider(AppType applicationType)

@@ -23,6 +23,7 @@ namespace ProductUpdater.Services
 
         private void DownloadFileCompleted(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
         {
+            ((WebClient)sender).Dispose();
             if (e.Cancelled || e.Error != null)
                 return;
 

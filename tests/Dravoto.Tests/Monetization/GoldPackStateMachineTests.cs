@@ -76,6 +76,23 @@ namespace Dravoto.Tests.Monetization
 		}
 
 		[Fact]
+		public void FreeKeyFromTheDiscountKeyEntryReturnsThereAndClosingCompletes()
+		{
+			var machine = CreateMachine();
+			foreach (var trigger in new[] { T.OfferShow, T.CloseClicked, T.OfferAlreadyHaveKeyClicked, T.EnterKeyTyping, T.EnterKeyGetFreeKey, T.OpenedReferalUrl })
+			{
+				machine.Fire(trigger, "AB");
+			}
+			Assert.Equal(GoldPackSellingState.EnterKeyTypingFromDiscount, machine.CurrentState);
+
+			machine.Fire(T.CloseClicked);
+			RunQueued();
+
+			Assert.Equal("Completed", _events[_events.Count - 1]);
+			Assert.Equal(GoldPackSellingState.Initial, machine.CurrentState);
+		}
+
+		[Fact]
 		public void RejectedTriggerReportsTheTriggerHistory()
 		{
 			var machine = CreateMachine();

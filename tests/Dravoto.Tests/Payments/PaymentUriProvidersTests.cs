@@ -18,6 +18,7 @@ namespace Dravoto.Tests.Payments
 		[InlineData(Currency.Usd, null, "https://store.example/product/megapack?tags=total%3d999")]
 		[InlineData(Currency.Usd, "user-1", "https://store.example/product/megapack?tags=total%3d999&referrer=user-1")]
 		[InlineData(Currency.Euro, "user-1", "https://store.example/product/megapack?tags=total%3d999%2ctotal_eur%3d999&referrer=user-1&currency=EUR")]
+		[InlineData(Currency.Usd, "a&b=c", "https://store.example/product/megapack?tags=total%3d999&referrer=a%26b%3dc")]
 		public void FastspringUriCarriesTotalsReferrerAndCurrency(Currency currency, string referrer, string expected)
 		{
 			_currency = currency;

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
+using System.Web;
 using Common.Tools;
 using Monetization.Payments.PaymentExperiment;
 using Xunit;
@@ -37,6 +38,17 @@ namespace Dravoto.Tests.Payments
 			Assert.Equal(expectedUri, experiment.RedirectUri);
 			Assert.Equal("https://direct.shop.example/payment?productName=megapack&paymentButton=card&price=9.99&country=DE&referrer=user-1",
 				handler.Requests.Single().Request.RequestUri.AbsoluteUri);
+		}
+
+		[Fact]
+		public void QueryValuesReachTheServiceWhole()
+		{
+			var handler = new RecordingHandler();
+			new RemotePaymentExperimentProvider(Production, new HttpClient(handler)).ProvideExperiment("mega pack", "card", 9.99, "DE", "a&b=c#d", null);
+
+			var query = HttpUtility.ParseQueryString(handler.Requests.Single().Request.RequestUri.Query);
+			Assert.Equal("mega pack", query["productName"]);
+			Assert.Equal("a&b=c#d", query["referrer"]);
 		}
 
 		[Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Threading.Tasks;
 using Common.Tools;
 using Common.Tools.Web;
@@ -44,6 +45,15 @@ namespace Dravoto.Tests.ProductUpdater
 			Assert.Equal(" \"http://127.0.0.1/fvc.exe\"", ini.GetValue("OnlineUrl ", "FVC"));
 			Assert.Equal("http://127.0.0.1/fmb.exe", ini.GetValue("OnlineUrl ", "fmb").Trim('"', ' '));
 			Assert.Equal(string.Empty, ini.GetValue("OnlineUrl ", "FYB"));
+		}
+
+		[Fact]
+		public void IniOfAFileNotYetWritten_StartsEmpty()
+		{
+			var ini = new Ini(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".ini"));
+
+			Assert.Empty(ini.GetKeys(""));
+			Assert.Empty(ini.GetSections());
 		}
 	}
 }

@@ -127,6 +127,16 @@ namespace Dravoto.Tests.ProductUpdater
 			Assert.Same(shown ? update : null, Provider(Settings(fake: true), update).GetNextNotifier());
 		}
 
+		[Fact]
+		public void WithoutAnOfferSection_UpdatesStillCome()
+		{
+			var settings = Settings(real: true, repeatedly: true);
+			settings.Offer = null;
+			var update = Update();
+
+			Assert.Same(update, Provider(settings, update).GetNextNotifier());
+		}
+
 		[Theory]
 		[InlineData(true, 7, true, true)]
 		[InlineData(true, 5, false, false)]

@@ -44,7 +44,7 @@ namespace Analytics.Dravoto
             if(_isAllowedSendToServer)
             { 
                 var content = new StringContent(@event.ToJson());
-                _httpClient.PostAsync(_backendUrl, content).ContinueWith(task => { }, TaskContinuationOptions.OnlyOnFaulted);
+                _httpClient.PostAsync(_backendUrl, content).ContinueWith(task => { content.Dispose(); if (task.Status == TaskStatus.RanToCompletion) task.Result.Dispose(); });
             }
         }
     }

@@ -520,7 +520,7 @@ namespace Analytics.Google
 					SendGoogleAnalyticsEvent(FvcExperimentsTrackingId, FvcPayabilityRate, $"determination_{e.Status.ToString().ToLowerInvariant()}", ((int)e.Elapsed.TotalSeconds).ToString());
 					break;
 				case RemoteExperimentDeterminationEvent e:
-					SendGoogleAnalyticsEvent(FvdExperimentsTrackingId, ExperimentService, e.DeterminationStatus, e.TimerElapsed.Seconds.ToString());
+					SendGoogleAnalyticsEvent(FvdExperimentsTrackingId, ExperimentService, e.DeterminationStatus, ((int)e.TimerElapsed.TotalSeconds).ToString());
 					break;
 				case ShowRemoveBrandingPopupEvent _:
 					SendGoogleAnalyticsEvent(GoldPackSalesPipelineTrackingId, RemoveBrandingPopup, "popup_show_ver2");
@@ -622,7 +622,7 @@ namespace Analytics.Google
 					SendGoogleAnalyticsEvent(FvcExperimentsTrackingId, ActivationHypothesis, "click_get_start");
 					break;
 				case global::Analytics.Events.FVC.HidePresetsWindow.FirstStartEvent e:
-					SendGoogleAnalyticsEvent(GtExperimentsTrackingId, "HidePresetsWindow", "first_open_fvс", e.Group.GroupName);
+					SendGoogleAnalyticsEvent(GtExperimentsTrackingId, "HidePresetsWindow", "first_open_fvc", e.Group.GroupName);
 					break;
 				case global::Analytics.Events.FVC.HidePresetsWindow.CancelConvert e:
 					SendGoogleAnalyticsEvent(GtExperimentsTrackingId, "HidePresetsWindow", "cancel_convert", e.Group.GroupName);
@@ -754,6 +754,10 @@ namespace Analytics.Google
 			runningRequestTask.ContinueWith(task =>
 			{
 				bool ignored = task.IsFaulted;
+				if (task.Status == TaskStatus.RanToCompletion)
+				{
+					task.Result.Dispose();
+				}
 				RemoveRunningRequest(runningRequestTask);
 			});
 		}

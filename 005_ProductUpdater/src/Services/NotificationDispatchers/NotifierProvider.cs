@@ -69,7 +69,7 @@ namespace ProductUpdater.Services.NotificationDispatchers
 
         private bool IntervalElapsedAfterNotification(DateTime notifierShowTime, double notificationDurationInSeconds)
         {
-            var offerTime = _settings.Offer.IntervalBetweenOfferAndUpdateInMinutes*60 + notificationDurationInSeconds;
+            var offerTime = (_settings.Offer?.IntervalBetweenOfferAndUpdateInMinutes ?? 0)*60 + notificationDurationInSeconds;
             return _currentTimeProvider.GetCurrentDateTime() - notifierShowTime > TimeSpan.FromSeconds(offerTime);
         }
 

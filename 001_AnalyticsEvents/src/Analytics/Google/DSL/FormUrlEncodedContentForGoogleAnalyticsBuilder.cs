@@ -70,12 +70,12 @@ namespace Analytics.Google.DSL
 
             var newSize = charArray.Length;
            
-            if (Encoding.ASCII.GetByteCount(charArray, 0, newSize) <= length)
+            if (Encoding.UTF8.GetByteCount(charArray, 0, newSize) <= length)
             {
                 return source;
             }
 
-            do { } while (Encoding.ASCII.GetByteCount(charArray, 0, --newSize) > length);
+            do { } while (Encoding.UTF8.GetByteCount(charArray, 0, --newSize) > length);
 
             return new string(charArray, 0, newSize);
         }
