@@ -9,7 +9,7 @@ namespace Dravoto.Tests.Payments
 {
 	public class PaymentUriProvidersTests : IOfferCurrencyProvider
 	{
-		private const string EnvironmentKey = @"Software\DravotoTests\PaymentUris";
+		private const string EnvironmentKey = @"Software\DravotoPaymentUrisTest";
 		private Currency _currency;
 
 		Currency IOfferCurrencyProvider.GetCurrency() => _currency;
@@ -54,7 +54,7 @@ namespace Dravoto.Tests.Payments
 			}
 			finally
 			{
-				Registry.CurrentUser.DeleteSubKeyTree(@"Software\DravotoTests", false);
+				Registry.CurrentUser.DeleteSubKeyTree(EnvironmentKey, false);
 			}
 		}
 	}
