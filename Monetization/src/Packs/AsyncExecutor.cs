@@ -13,7 +13,7 @@ namespace Monetization.Packs
         {
             new Action(() =>
             {
-                Application.Current.Dispatcher.Invoke(new Action(action));
+                Application.Current.Dispatcher.Invoke(action);
             }).BeginInvoke(null, null);
         }
 
@@ -21,7 +21,7 @@ namespace Monetization.Packs
         {
             new Action<object>((p) =>
             {
-                Application.Current.Dispatcher.Invoke(new Action<object>(action), p);
+                Application.Current.Dispatcher.Invoke(action, p);
             }).BeginInvoke(parameter, null, null);
         }
     }

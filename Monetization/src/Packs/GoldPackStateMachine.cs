@@ -44,12 +44,12 @@ namespace Monetization.Packs
         private readonly ConcurrentStack<GoldPackStateMachineTrigger> _triggersStack
             = new ConcurrentStack<GoldPackStateMachineTrigger>();
 
-        private readonly IExecutor _wrapper;
+        private readonly IExecutor _executor;
         private readonly StateMachine<GoldPackSellingState, GoldPackStateMachineTrigger> _stateMachine;
 
-        public GoldPackStateMachine(IExecutor wrapper, GoldPackSellingState initial = GoldPackSellingState.Initial)
+        public GoldPackStateMachine(IExecutor executor, GoldPackSellingState initial = GoldPackSellingState.Initial)
         {
-            _wrapper = wrapper;
+            _executor = executor;
 
             CurrentState = initial;
             // The state is kept in CurrentState through these accessors, so the machine can start
@@ -174,7 +174,7 @@ namespace Monetization.Packs
         {
             // This runs through the executor, so the move back to Initial happens after the Fire
             // that reached Completed has returned.
-            _wrapper.Execute(() =>
+            _executor.Execute(() =>
             {
                 if (Completed != null)
                 {
@@ -187,7 +187,7 @@ namespace Monetization.Packs
 
         private void OnSuccessDialog()
         {
-            _wrapper.Execute(() =>
+            _executor.Execute(() =>
             {
                 if (SuccessDialog != null)
                 {
@@ -209,8 +209,7 @@ namespace Monetization.Packs
             try
             {
                 _triggersStack.Push(trigger);
-                StateMachine<GoldPackSellingState, GoldPackStateMachineTrigger>.TriggerWithParameters<object> t = WrapTriggerWithParameters(trigger);
-                _stateMachine.Fire<object>(t, parameters);
+                _stateMachine.Fire<object>(WrapTriggerWithParameters(trigger), parameters);
                 if (CurrentState == GoldPackSellingState.Initial)
                 {
                     _triggersStack.Clear();
@@ -247,7 +246,7 @@ namespace Monetization.Packs
         {
             var offer = (IOffer) ((object[]) param)[0];
 
-            _wrapper.Execute(() =>
+            _executor.Execute(() =>
             {
                 if (UrlFastspringOpening != null)
                 {
@@ -259,7 +258,7 @@ namespace Monetization.Packs
         private void OnUrlPayPalOpening(object param)
         {
             var offer = (IOffer) ((object[]) param)[0];
-            _wrapper.Execute(() =>
+            _executor.Execute(() =>
             {
                 if (UrlPayPalOpening != null)
                 {
@@ -270,7 +269,7 @@ namespace Monetization.Packs
 
         private void OnOfferShow()
         {
-            _wrapper.Execute(() =>
+            _executor.Execute(() =>
             {
                 if (OfferShow != null)
                 {
@@ -281,7 +280,7 @@ namespace Monetization.Packs
 
         private void OnDiscountOfferShow()
         {
-            _wrapper.Execute(() =>
+            _executor.Execute(() =>
             {
                 if (DiscountOfferShow != null)
                 {
@@ -292,7 +291,7 @@ namespace Monetization.Packs
 
         private void OnEnterKeyShow()
         {
-            _wrapper.Execute(() =>
+            _executor.Execute(() =>
             {
                 if (EnterKeyShow != null)
                 {
@@ -304,7 +303,7 @@ namespace Monetization.Packs
         private void OnEnterKeyTyping(object param)
         {
             string key = (string) ((object[]) param)[0];
-            _wrapper.Execute(() =>
+            _executor.Execute(() =>
             {
                 if (EnterKeyTyping != null)
                 {
@@ -316,7 +315,7 @@ namespace Monetization.Packs
         private void OnEnterKeyAccept(object param)
         {
             string key = (string) ((object[]) param)[0];
-            _wrapper.Execute(() =>
+            _executor.Execute(() =>
             {
                 if (EnterKeyAccept != null)
                 {
@@ -328,7 +327,7 @@ namespace Monetization.Packs
         private void OnEnterKeyInstalledShow(object param)
         {
             string key = (string) ((object[]) param)[0];
-            _wrapper.Execute(() =>
+            _executor.Execute(() =>
             {
                 if (EnterKeyInstalled != null)
                 {
@@ -340,7 +339,7 @@ namespace Monetization.Packs
         private void OnReferalUrlOpening(object param)
         {
             string key = (string) ((object[]) param)[0];
-            _wrapper.Execute(() =>
+            _executor.Execute(() =>
             {
                 if (ReferalUrlOpening != null)
                 {

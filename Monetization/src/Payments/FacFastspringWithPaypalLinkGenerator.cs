@@ -25,8 +25,8 @@ namespace Monetization.Payments
 	    /// Only Unlimited and Year have ids here. Adding a product to an audio offer needs a case
 	    /// in both audio generators.
 	    /// </summary>
-	    private static string GetProductId(Products productPack) {
-			switch (productPack) {
+	    private static string GetProductId(Products product) {
+			switch (product) {
 				case Products.Unlimited:
 					return "dravotoaudioconverterinfinitepackunlimitedppt";
 				case Products.Year:
