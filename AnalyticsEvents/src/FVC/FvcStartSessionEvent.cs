@@ -5,14 +5,13 @@ namespace Analytics.Events.FVC
 {
     public class FvcStartSessionEvent : IEvent, IEventWithCreationDateTime
     {
-        private readonly List<Common.RollExperimentEvent.SettedVariant> _list = new List<Common.RollExperimentEvent.SettedVariant>();
+        private readonly List<Common.RollExperimentEvent.SettedVariant> _settedVariants = new List<Common.RollExperimentEvent.SettedVariant>();
 
         public FvcStartSessionEvent(Dictionary<string, string> settedVariants, DateTime creationDateTime)
         {
-            _list.Clear();
             foreach (var pair in settedVariants)
             {
-                _list.Add(new Common.RollExperimentEvent.SettedVariant(pair.Key, pair.Value));
+                _settedVariants.Add(new Common.RollExperimentEvent.SettedVariant(pair.Key, pair.Value));
             }
             CreationDateTime = creationDateTime;
         }
@@ -23,7 +22,7 @@ namespace Analytics.Events.FVC
             {
                 return new
                 {
-                    SettedVariants = _list
+                    SettedVariants = _settedVariants
                 };
 
             }

@@ -4,14 +4,13 @@ namespace Analytics.Events.FVD
 {
     public class FvdStartSessionEvent : IEvent
     {
-        private readonly List<Common.RollExperimentEvent.SettedVariant> _list = new List<Common.RollExperimentEvent.SettedVariant>();
+        private readonly List<Common.RollExperimentEvent.SettedVariant> _settedVariants = new List<Common.RollExperimentEvent.SettedVariant>();
 
         public FvdStartSessionEvent(Dictionary<string, string> settedVariants)
         {
-            _list.Clear();
             foreach (var pair in settedVariants)
             {
-                _list.Add(new Common.RollExperimentEvent.SettedVariant(pair.Key, pair.Value));
+                _settedVariants.Add(new Common.RollExperimentEvent.SettedVariant(pair.Key, pair.Value));
             }
         }
 
@@ -21,7 +20,7 @@ namespace Analytics.Events.FVD
             {
                 return new
                 {
-                    SettedVariants = _list
+                    SettedVariants = _settedVariants
                 };
 
             }

@@ -517,7 +517,7 @@ namespace Analytics.Google
 					SendGoogleAnalyticsEvent(FvdPremiumPackTrackingId, FvdSubscription, $"sale_{e.PackName}", $"fvd_pay_selected_{e.PackName}_{e.PaySystem}");
 					break;
 				case PayabilityRateDeterminationEvent e:
-					SendGoogleAnalyticsEvent(FvcExperimentsTrackingId, FvcPayabilityRate, $"determination_{e.Status.ToString().ToLowerInvariant()}", ((int)e.Elapsed.TotalSeconds).ToString());
+					SendGoogleAnalyticsEvent(FvcExperimentsTrackingId, FvcPayabilityRate, $"determination_{e.Status.ToLowerInvariant()}", ((int)e.Elapsed.TotalSeconds).ToString());
 					break;
 				case RemoteExperimentDeterminationEvent e:
 					SendGoogleAnalyticsEvent(FvdExperimentsTrackingId, ExperimentService, e.DeterminationStatus, ((int)e.TimerElapsed.TotalSeconds).ToString());
@@ -571,9 +571,7 @@ namespace Analytics.Google
 					SendGoogleAnalyticsEvent(FvdExperimentsTrackingId, FvdAdvancedCrossSell, "first_open_fvd", e.Group.GroupName);
 					break;
 				case AdvancedCrossSaleSplitTestFvdShowOfferEvent e:
-					var splitTestGroupNameForAdvancedCrossSaleOfferEvent = e.SplitTestGroup.GroupName;
-					var packName = e.PackName;
-					SendGoogleAnalyticsEvent(FvdExperimentsTrackingId, FvdAdvancedCrossSell, "show_offer", $"{packName}_{splitTestGroupNameForAdvancedCrossSaleOfferEvent}");
+					SendGoogleAnalyticsEvent(FvdExperimentsTrackingId, FvdAdvancedCrossSell, "show_offer", $"{e.PackName}_{e.SplitTestGroup.GroupName}");
 					break;
 				case AdvancedCrossSaleSplitTestFvdShowDiscountOfferEvent e:
 					SendGoogleAnalyticsEvent(FvdExperimentsTrackingId, FvdAdvancedCrossSell, "show_giraffe", $"{e.PackName}_{e.SplitTestGroup}");
@@ -582,11 +580,7 @@ namespace Analytics.Google
 					SendGoogleAnalyticsEvent(FvdExperimentsTrackingId, FvdAdvancedCrossSell, "pay_selected_giraffe", $"{e.PackName}_{e.PaySystem}_{e.SplitTestGroup}");
 					break;
 				case AdvancedCrossSaleSplitTestFvdClickPayOnPaymentButtonEvent e:
-					var splitTestGroupNameForAdvancedCrossSaleEvent = e.SplitTestGroup.GroupName;
-					var packNameForAdvancedCrossSaleEvent = e.PackName;
-					var payCategoryForAdvancedCrossSaleEvent = e.PaySystem;
-					var actionCategoryForAdvancedCrossSaleEvent = e.PaymentType;
-					SendGoogleAnalyticsEvent(FvdExperimentsTrackingId, FvdAdvancedCrossSell, "pay_selected", $"{actionCategoryForAdvancedCrossSaleEvent}_{payCategoryForAdvancedCrossSaleEvent}_{packNameForAdvancedCrossSaleEvent}_{splitTestGroupNameForAdvancedCrossSaleEvent}");
+					SendGoogleAnalyticsEvent(FvdExperimentsTrackingId, FvdAdvancedCrossSell, "pay_selected", $"{e.PaymentType}_{e.PaySystem}_{e.PackName}_{e.SplitTestGroup.GroupName}");
 					break;
 				case FvdRemoveBrandingAttentionPopupShowEvent _:
 					SendGoogleAnalyticsEvent(FvdExperimentsTrackingId, FvdRemoveBrandingPopup, "show_notification_popup");
@@ -621,40 +615,40 @@ namespace Analytics.Google
 				case GetStartedButtonClicked _:
 					SendGoogleAnalyticsEvent(FvcExperimentsTrackingId, ActivationHypothesis, "click_get_start");
 					break;
-				case global::Analytics.Events.FVC.HidePresetsWindow.FirstStartEvent e:
+				case HidePresetsWindow.FirstStartEvent e:
 					SendGoogleAnalyticsEvent(GtExperimentsTrackingId, "HidePresetsWindow", "first_open_fvc", e.Group.GroupName);
 					break;
-				case global::Analytics.Events.FVC.HidePresetsWindow.CancelConvert e:
+				case HidePresetsWindow.CancelConvert e:
 					SendGoogleAnalyticsEvent(GtExperimentsTrackingId, "HidePresetsWindow", "cancel_convert", e.Group.GroupName);
 					break;
-				case global::Analytics.Events.FVC.HidePresetsWindow.CloseButtonClicked _:
+				case HidePresetsWindow.CloseButtonClicked _:
 					SendGoogleAnalyticsEvent(GtExperimentsTrackingId, "HidePresetsWindow", "close_window");
 					break;
-				case global::Analytics.Events.FVC.HidePresetsWindow.ButtonClick _:
+				case HidePresetsWindow.ButtonClick _:
 					SendGoogleAnalyticsEvent(GtExperimentsTrackingId, "HidePresetsWindow", "click_on_button");
 					break;
-				case global::Analytics.Events.FVC.GTChoosingFormatPopup.FirstStartEvent e:
+				case GTChoosingFormatPopup.FirstStartEvent e:
 					SendGoogleAnalyticsEvent(GtExperimentsTrackingId, "GTChoosingFormatPopup", "first_open_fvc", e.Group.GroupName);
 					break;
-				case global::Analytics.Events.FVC.GTChoosingFormatPopup.ShowWindow _:
+				case GTChoosingFormatPopup.ShowWindow _:
 					SendGoogleAnalyticsEvent(GtExperimentsTrackingId, "GTChoosingFormatPopup", "show_window");
 					break;
-				case global::Analytics.Events.FVC.GTChoosingFormatPopup.CloseButtonClicked _:
+				case GTChoosingFormatPopup.CloseButtonClicked _:
 					SendGoogleAnalyticsEvent(GtExperimentsTrackingId, "GTChoosingFormatPopup", "close_window");
 					break;
-				case global::Analytics.Events.FVC.GTChoosingFormatPopup.ButtonClick _:
+				case GTChoosingFormatPopup.ButtonClick _:
 					SendGoogleAnalyticsEvent(GtExperimentsTrackingId, "GTChoosingFormatPopup", "click_on_button");
 					break;
-				case global::Analytics.Events.FVC.GTDragAndDropPopup.FirstStartEvent e:
+				case GTDragAndDropPopup.FirstStartEvent e:
 					SendGoogleAnalyticsEvent(GtExperimentsTrackingId, "DragAndDropPopup", "first_open_fvc", e.Group.GroupName);
 					break;
-				case global::Analytics.Events.FVC.GTDragAndDropPopup.ButtonClick _:
+				case GTDragAndDropPopup.ButtonClick _:
 					SendGoogleAnalyticsEvent(GtExperimentsTrackingId, "DragAndDropPopup", "click_on_button");
 					break;
-				case global::Analytics.Events.FVC.GTDragAndDropPopup.ShowWindow _:
+				case GTDragAndDropPopup.ShowWindow _:
 					SendGoogleAnalyticsEvent(GtExperimentsTrackingId, "DragAndDropPopup", "show_window");
 					break;
-				case global::Analytics.Events.FVC.GTDragAndDropPopup.CloseButtonClicked _:
+				case GTDragAndDropPopup.CloseButtonClicked _:
 					SendGoogleAnalyticsEvent(GtExperimentsTrackingId, "DragAndDropPopup", "close_window");
 					break;
 				default:
@@ -753,7 +747,6 @@ namespace Analytics.Google
 
 			runningRequestTask.ContinueWith(task =>
 			{
-				bool ignored = task.IsFaulted;
 				if (task.Status == TaskStatus.RanToCompletion)
 				{
 					task.Result.Dispose();
@@ -775,13 +768,13 @@ namespace Analytics.Google
 			}
 		}
 
-		private void RemoveRunningRequest(Task result)
+		private void RemoveRunningRequest(Task task)
 		{
 			lock (_locker)
 			{
-				if (_runningRequests.Contains(result))
+				if (_runningRequests.Contains(task))
 				{
-					_runningRequests.Remove(result);
+					_runningRequests.Remove(task);
 				}
 			}
 		}

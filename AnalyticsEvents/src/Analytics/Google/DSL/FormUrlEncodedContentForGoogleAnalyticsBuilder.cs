@@ -30,25 +30,25 @@ namespace Analytics.Google.DSL
 
         public FormUrlEncodedContentForGoogleAnalyticsBuilder WithCategory(string category)
         {
-            _category = TrimStringToFitASCIIBytesLength(category, 150);
+            _category = TrimStringToFitUtf8BytesLength(category, 150);
             return this;
         }
 
         public FormUrlEncodedContentForGoogleAnalyticsBuilder WithAction(string action)
         {
-            _action = TrimStringToFitASCIIBytesLength(action, 500);
+            _action = TrimStringToFitUtf8BytesLength(action, 500);
             return this;
         }
 
         public FormUrlEncodedContentForGoogleAnalyticsBuilder WithLabel(string label)
         {
-            _label = TrimStringToFitASCIIBytesLength(label, 500);
+            _label = TrimStringToFitUtf8BytesLength(label, 500);
             return this;
         }
 
         public FormUrlEncodedContentForGoogleAnalyticsBuilder WithCustomDimensions(IList<string> customDimensions)
         {
-            _customDimensions = customDimensions?.Select(cd => TrimStringToFitASCIIBytesLength(cd, 500))
+            _customDimensions = customDimensions?.Select(cd => TrimStringToFitUtf8BytesLength(cd, 500))
                 .ToList();
             return this;
         }
@@ -59,7 +59,7 @@ namespace Analytics.Google.DSL
             return this;
         }
 
-        private string TrimStringToFitASCIIBytesLength(string source, int length)
+        private string TrimStringToFitUtf8BytesLength(string source, int length)
         {
             if (string.IsNullOrEmpty(source))
             {
@@ -99,9 +99,8 @@ namespace Analytics.Google.DSL
             if (builder._customDimensions != null)
             {
                 var i = 1;
-                var p = builder._customDimensions.Select(customDimension =>
-                    new KeyValuePair<string, string>(string.Format("cd{0}", i++), customDimension));
-                content.AddRange(p);
+                content.AddRange(builder._customDimensions.Select(customDimension =>
+                    new KeyValuePair<string, string>(string.Format("cd{0}", i++), customDimension)));
             }
 
             if (builder._sessionControl != null)
