@@ -1,20 +1,20 @@
 namespace Monetization.Payments
 {
     /// <summary>
-    /// The sixth argument is the offer's coupon: the offer factories pass null there (under the
-    /// name language) and the tray offer its coupon.
+    /// The sixth argument is the offer's coupon: the offer factories pass null there and the
+    /// tray offer its coupon.
     /// </summary>
     public class Offer : IOffer
     {
         public Offer(double price, Products product, PackType packType, OfferType offerType, Currency currency,
-            string language, double crossedOutPrice = 0)
+            string coupon, double crossedOutPrice = 0)
         {
             Price = price;
             Product = product;
             Pack = packType;
             Type = offerType;
             Currency = currency;
-            Coupon = language;
+            Coupon = coupon;
             PreviousPrice = crossedOutPrice;
         }
 

@@ -52,10 +52,10 @@ namespace Common.Tools
         /// </summary>
         private string GenerateLink(double priceInDollars)
         {
-            var price = Convert.ToInt32(Math.Round(Convert.ToDecimal(priceInDollars), 2) * 100);
+            var priceInCents = Convert.ToInt32(Math.Round(Convert.ToDecimal(priceInDollars), 2) * 100);
             var builder = new StringBuilder(_url + _urlEnd);
             builder.Append("?");
-            builder.Append("tags=total=" + price);
+            builder.Append("tags=total=" + priceInCents);
             if (_currencyCode != null)
                 builder.Append("&currency=" + _currencyCode);
             if (_productPath != null)

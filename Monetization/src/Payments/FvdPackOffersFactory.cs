@@ -26,7 +26,7 @@ namespace Monetization.Payments
 				packType: PackType.FvdPackOffers,
 				offerType: OfferType.SubscriptionShortPeriod,
 				currency: _currency,
-				language: null);
+				coupon: null);
 
 			var subscriptionLongPeriodOffer = new SubscriptionOffer(
 				price: subscriptionPricesProvider.GetLongPeriodPrice(),
@@ -34,7 +34,7 @@ namespace Monetization.Payments
 				packType: PackType.FvdPackOffers,
 				offerType: OfferType.SubscriptionLongPeriod,
 				currency: _currency,
-				language: null);
+				coupon: null);
 
 			var unlimitedOffer = new Offer(
 				subscriptionPricesProvider.GetUnlimitedPeriodPrice(),

@@ -38,7 +38,7 @@ namespace Monetization.Payments
 				packType: PackType.WebPackOffers,
 				offerType: OfferType.SubscriptionShortPeriod,
 				currency: _currency,
-				language: null,
+				coupon: null,
 				crossedOutPrice: crossedOutSubscriptionPricesProvider.GetCrossedOutShortPeriodPrice()
 				);
 
@@ -48,7 +48,7 @@ namespace Monetization.Payments
 				packType: PackType.WebPackOffers,
 				offerType: OfferType.SubscriptionLongPeriod,
 				currency: _currency,
-				language: null,
+				coupon: null,
 				crossedOutPrice: crossedOutSubscriptionPricesProvider.GetCrossedOutLongPeriodPrice()
 				);
 
@@ -59,7 +59,7 @@ namespace Monetization.Payments
 				packType: PackType.WebPackOffers,
 				offerType: OfferType.Unlimited,
 				currency: _currency,
-				language: null,
+				coupon: null,
 				crossedOutPrice: crossedOutSubscriptionPricesProvider.GetCrossedOutUnlimitedPeriodPrice()
 				);
 
@@ -79,7 +79,7 @@ namespace Monetization.Payments
 				packType: PackType.GoldPackOffers,
 				offerType: OfferType.SubscriptionShortPeriod,
 				currency: _currency,
-				language: null,
+				coupon: null,
 				crossedOutPrice: crossedOutSubscriptionPricesProvider.GetCrossedOutShortPeriodPrice()
 				);
 
@@ -89,7 +89,7 @@ namespace Monetization.Payments
 				packType: PackType.GoldPackOffers,
 				offerType: OfferType.SubscriptionLongPeriod,
 				currency: _currency,
-				language: null,
+				coupon: null,
 				crossedOutPrice: crossedOutSubscriptionPricesProvider.GetCrossedOutLongPeriodPrice()
 				);
 
@@ -99,7 +99,7 @@ namespace Monetization.Payments
 				packType: PackType.GoldPackOffers,
 				offerType: OfferType.Unlimited,
 				currency: _currency,
-				language: null,
+				coupon: null,
 				crossedOutPrice: crossedOutSubscriptionPricesProvider.GetCrossedOutUnlimitedPeriodPrice()
 				);
 
@@ -119,7 +119,7 @@ namespace Monetization.Payments
 				packType: PackType.MegaPackOffers,
 				offerType: OfferType.SubscriptionShortPeriod,
 				currency: _currency,
-				language: null
+				coupon: null
 				);
 
 			var subscriptionLongPeriodOffer = new SubscriptionOffer(
@@ -128,7 +128,7 @@ namespace Monetization.Payments
 				packType: PackType.MegaPackOffers,
 				offerType: OfferType.SubscriptionLongPeriod,
 				currency: _currency,
-				language: null
+				coupon: null
 				);
 
 			var unlimitedOffer = new Offer(
@@ -137,7 +137,7 @@ namespace Monetization.Payments
 				packType: PackType.MegaPackOffers,
 				offerType: OfferType.Unlimited,
 				currency: _currency,
-				language: null
+				coupon: null
 				);
 
 			return new IOffer[] { subscriptionShortPeriodOffer, subscriptionLongPeriodOffer, unlimitedOffer };
@@ -156,7 +156,7 @@ namespace Monetization.Payments
 				packType: PackType.Mp3PackOffers,
 				offerType: OfferType.SubscriptionShortPeriod,
 				currency: _currency,
-				language: null,
+				coupon: null,
 				crossedOutPrice: crossedOutSubscriptionPricesProvider.GetCrossedOutShortPeriodPrice()
 				);
 
@@ -166,7 +166,7 @@ namespace Monetization.Payments
 				packType: PackType.Mp3PackOffers,
 				offerType: OfferType.SubscriptionLongPeriod,
 				currency: _currency,
-				language: null,
+				coupon: null,
 				crossedOutPrice: crossedOutSubscriptionPricesProvider.GetCrossedOutLongPeriodPrice()
 				);
 
@@ -176,7 +176,7 @@ namespace Monetization.Payments
 				packType: PackType.Mp3PackOffers,
 				offerType: OfferType.Unlimited,
 				currency: _currency,
-				language: null,
+				coupon: null,
 				crossedOutPrice: crossedOutSubscriptionPricesProvider.GetCrossedOutUnlimitedPeriodPrice()
 				);
 
@@ -195,7 +195,7 @@ namespace Monetization.Payments
 				packType: PackType.SubtitlesPackOffers,
 				offerType: OfferType.SubscriptionShortPeriod,
 				currency: _currency,
-				language: null,
+				coupon: null,
 				crossedOutPrice: crossedOutSubscriptionPricesProvider.GetCrossedOutShortPeriodPrice()
 				);
 
@@ -205,7 +205,7 @@ namespace Monetization.Payments
 				packType: PackType.SubtitlesPackOffers,
 				offerType: OfferType.SubscriptionLongPeriod,
 				currency: _currency,
-				language: null,
+				coupon: null,
 				crossedOutPrice: crossedOutSubscriptionPricesProvider.GetCrossedOutLongPeriodPrice()
 				);
 
@@ -215,7 +215,7 @@ namespace Monetization.Payments
 				packType: PackType.SubtitlesPackOffers,
 				offerType: OfferType.Unlimited,
 				currency: _currency,
-				language: null,
+				coupon: null,
 				crossedOutPrice: crossedOutSubscriptionPricesProvider.GetCrossedOutUnlimitedPeriodPrice()
 				);
 
@@ -235,7 +235,7 @@ namespace Monetization.Payments
 				packType: PackType.SuperSpeedPackOffers,
 				offerType: OfferType.SubscriptionShortPeriod,
 				currency: _currency,
-				language: null,
+				coupon: null,
 				crossedOutPrice: crossedOutSubscriptionPricesProvider.GetCrossedOutShortPeriodPrice()
 				);
 
@@ -245,7 +245,7 @@ namespace Monetization.Payments
 				packType: PackType.SuperSpeedPackOffers,
 				offerType: OfferType.SubscriptionLongPeriod,
 				currency: _currency,
-				language: null,
+				coupon: null,
 				crossedOutPrice: crossedOutSubscriptionPricesProvider.GetCrossedOutLongPeriodPrice()
 				);
 
@@ -255,7 +255,7 @@ namespace Monetization.Payments
 				packType: PackType.SuperSpeedPackOffers,
 				offerType: OfferType.Unlimited,
 				currency: _currency,
-				language: null,
+				coupon: null,
 				crossedOutPrice: crossedOutSubscriptionPricesProvider.GetCrossedOutUnlimitedPeriodPrice()
 				);
 
@@ -275,7 +275,7 @@ namespace Monetization.Payments
 				packType: PackType.RemoveBrandingPackOffers,
 				offerType: OfferType.SubscriptionShortPeriod,
 				currency: _currency,
-				language: null,
+				coupon: null,
 				crossedOutPrice: crossedOutSubscriptionPricesProvider.GetCrossedOutShortPeriodPrice()
 				);
 
@@ -285,7 +285,7 @@ namespace Monetization.Payments
 				packType: PackType.RemoveBrandingPackOffers,
 				offerType: OfferType.SubscriptionLongPeriod,
 				currency: _currency,
-				language: null,
+				coupon: null,
 				crossedOutPrice: crossedOutSubscriptionPricesProvider.GetCrossedOutLongPeriodPrice()
 				);
 
@@ -295,7 +295,7 @@ namespace Monetization.Payments
 				packType: PackType.RemoveBrandingPackOffers,
 				offerType: OfferType.Unlimited,
 				currency: _currency,
-				language: null,
+				coupon: null,
 				crossedOutPrice: crossedOutSubscriptionPricesProvider.GetCrossedOutUnlimitedPeriodPrice()
 				);
 
@@ -313,7 +313,7 @@ namespace Monetization.Payments
 				packType: PackType.None,
 				offerType: OfferType.Unlimited,
 				currency: _currency,
-				language: null);
+				coupon: null);
 		}
 
 		/// <summary>
@@ -327,7 +327,7 @@ namespace Monetization.Payments
 				packType: PackType.SuperSaleOffer,
 				offerType: OfferType.Unlimited,
 				currency: _currency,
-				language: null);
+				coupon: null);
 		}
 	}
 }

@@ -23,7 +23,7 @@ namespace Monetization.Payments.PaymentExperiment
 
         public PaymentExperiment ProvideExperiment(string productName, string paymentButton, double paymentAmount, string country, string referrer,string experimentValue)
         {
-            string responseUri = string.Format("{0}/payment?", _directLinkServiceBaseUrl) +
+            string requestUri = string.Format("{0}/payment?", _directLinkServiceBaseUrl) +
                                  string.Format("productName={0}", HttpUtility.UrlEncode(productName)) +
                                  string.Format("&paymentButton={0}", HttpUtility.UrlEncode(paymentButton)) +
                                  string.Format("&price={0}", paymentAmount.ToString(CultureInfo.InvariantCulture)) +
@@ -31,20 +31,20 @@ namespace Monetization.Payments.PaymentExperiment
                                  string.Format("&referrer={0}", HttpUtility.UrlEncode(referrer));
 
             AddExperimentHeader(experimentValue);
-            using var message = _httpClient.GetAsync(responseUri).Result;
+            using var response = _httpClient.GetAsync(requestUri).Result;
 
-            if (message.StatusCode == System.Net.HttpStatusCode.Redirect || message.StatusCode == System.Net.HttpStatusCode.MovedPermanently)
+            if (response.StatusCode == System.Net.HttpStatusCode.Redirect || response.StatusCode == System.Net.HttpStatusCode.MovedPermanently)
             {
                 string newUri = string.Empty;
                 string experimentKey = string.Empty;
                 System.Collections.Generic.IEnumerable<string> expValues = null;
-                if (message.Headers.TryGetValues(ExperimentHeader, out expValues))
+                if (response.Headers.TryGetValues(ExperimentHeader, out expValues))
                 {
                     experimentKey = expValues.First();
 
-                    if (message.Headers.Location != null)
+                    if (response.Headers.Location != null)
                     {
-                        newUri = message.Headers.Location.AbsoluteUri;
+                        newUri = response.Headers.Location.AbsoluteUri;
                     }
                 }
 
