@@ -20,7 +20,6 @@ using ProductUpdater.Tools;
 using ProductUpdater.ViewModels;
 using Toggling;
 using Toggling.Experiments;
-using RoutedEventArgs = System.Windows.RoutedEventArgs;
 
 namespace ProductUpdater
 {
@@ -46,7 +45,7 @@ namespace ProductUpdater
 			Configuration.Add(new GrowthTeamConfigToggle(false));
 
 			var environmentProvider = new EnvironmentProvider(new Regedit(Hive.CurrentUser, @"SOFTWARE\Dravoto"));
-			var updaters = new List<INotifier>();
+			var notifiers = new List<INotifier>();
 			var firstNotificationDelayKey = "FirstNotificationDelay";
 			// Default first delay. A FirstNotificationDelay argument overrides it, given in
 			// seconds.
@@ -76,10 +75,10 @@ namespace ProductUpdater
 			// An invalid UnsubscribeOfferDelay exits the same way.
 			if (parsedArgs.ArgumentDictionary.ContainsKey(unsubscribeOfferDelayForOpenKey))
 			{
-				var firstNotificationDelayAsObject = parsedArgs[unsubscribeOfferDelayForOpenKey];
-				if (firstNotificationDelayAsObject == null || !int.TryParse(firstNotificationDelayAsObject.ToString(), out var delayInSeconds))
+				var unsubscribeOfferDelayAsObject = parsedArgs[unsubscribeOfferDelayForOpenKey];
+				if (unsubscribeOfferDelayAsObject == null || !int.TryParse(unsubscribeOfferDelayAsObject.ToString(), out var delayInSeconds))
 				{
-					Console.WriteLine($"invalid UnsubscribeOfferDelay value: {firstNotificationDelayAsObject}");
+					Console.WriteLine($"invalid UnsubscribeOfferDelay value: {unsubscribeOfferDelayAsObject}");
 					Application.Current.Shutdown(1);
 					return;
 				}
@@ -107,7 +106,7 @@ namespace ProductUpdater
 				var vm = new ProductUpdateViewModel(app, _analytics, _settings);
 				var view = new ProductUpdateView { DataContext = vm };
 				_views.Add(view);
-				updaters.Add(vm);
+				notifiers.Add(vm);
 				peepholeStream.WriteLine($"Add notification window for {app.AppType}");
 			}
 
@@ -118,11 +117,11 @@ namespace ProductUpdater
 			var fvcApp = installedApplicationProvider.InstalledApplicatons.FirstOrDefault(app => app.AppType == AppType.Quick);
 			if (fvcApp != null)
 			{
-				SetupTrayPushNotificationsForFvc(fvcApp, updaters, userGuid, _analytics, _settings, _views, environmentProvider, httpClient);
+				SetupTrayPushNotificationsForFvc(fvcApp, notifiers, userGuid, _analytics, _settings, _views, environmentProvider, httpClient);
 			}
 
-			// Must run after the FVC setup, which appends its notifiers to updaters.
-			var delayBetweenNotifications = CalculateDelayBetweenNotifications(updaters.Count, _settings);
+			// Must run after the FVC setup, which appends its notifiers.
+			var delayBetweenNotifications = CalculateDelayBetweenNotifications(notifiers.Count, _settings);
 
 			peepholeStream.WriteLine($"Delay between notifications: {delayBetweenNotifications}");
 			peepholeStream.WriteLine($"First notification delay: {firstNotificationDelay}");
@@ -130,7 +129,7 @@ namespace ProductUpdater
 
 			StartUnsubscribeOffer(installedApplicationProvider.InstalledApplicatons, userGuid, httpClient, unsubscribeOfferDelay);
 
-			var notifierProvider = new NotifierProvider(_settings, updaters, delayBetweenNotifications, new CurrentTimeProvider());
+			var notifierProvider = new NotifierProvider(_settings, notifiers, delayBetweenNotifications, new CurrentTimeProvider());
 			// Built last so the provider sees every notifier. Dispatch starts the schedule.
 			_dispatcher = new NotificationDispatcher(Dispatcher, notifierProvider, firstNotificationDelay, delayBetweenNotifications, _settings, peepholeStream);
 			_dispatcher.Dispatch();

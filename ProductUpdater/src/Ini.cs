@@ -77,12 +77,10 @@ public class Ini
     /// </summary>
     public void Load(string iniText)
     {
-        string text = iniText;
-
         Dictionary<string, string> section = new Dictionary<string, string>(StringComparer.InvariantCultureIgnoreCase);
         ini[""] = section;
 
-        foreach (var item in text.Split(new[] { "\n" }, StringSplitOptions.RemoveEmptyEntries)
+        foreach (var item in iniText.Split(new[] { "\n" }, StringSplitOptions.RemoveEmptyEntries)
             .Select((t, i) => new { idx = i, text = t.Trim() }))
         {
             string s = item.text;

@@ -48,8 +48,7 @@ namespace ProductUpdater.Model
         /// </summary>
         public bool IsNewVersionAvailable =>
             (_isNewVersionAvailable ?? (_isNewVersionAvailable = IsInstalled 
-                                                              && _updateChecker.IsNewVersionAvailable(this)))
-                ?? (bool)_isNewVersionAvailable;
+                                                              && _updateChecker.IsNewVersionAvailable(this))).Value;
 
         public AppType AppType { get; }
 
@@ -113,10 +112,8 @@ namespace ProductUpdater.Model
 
             if (!successFlag)
             {
-                var (flag, timestamp) = _registryHelper.ReadDateTime(Registry.LocalMachine, $"{_applicationRegistryPath}\\SystemSettings",
+                (successFlag, dateTime) = _registryHelper.ReadDateTime(Registry.LocalMachine, $"{_applicationRegistryPath}\\SystemSettings",
                                     InstallationTimeStamp, CultureInfo.InvariantCulture);
-                successFlag = flag;
-                dateTime = timestamp;
             }
 
             if (!successFlag)

@@ -7,8 +7,6 @@ using FmUpdater;
 using Microsoft.Win32;
 using ProductUpdater.Services;
 using ProductUpdater.Tools;
-using Uri = System.Uri;
-using UriKind = System.UriKind;
 
 namespace ProductUpdater.Model
 {
@@ -55,10 +53,10 @@ namespace ProductUpdater.Model
             _audioConverter = new Lazy<DravotoApplication>(() =>
             {
                 var registryHelper = new RegistryHelper();
-                var fvcPath = "Software\\Dravoto\\DravotoAudioConverter";
-                var fvcSegmentProvider = new SegmentProvider(registryHelper, fvcPath);
-                return new DravotoApplication(AppType.DravotoAudioConverter, fvcPath, new Uri("Resources/fac_logo.png", UriKind.Relative), registryHelper,
-                    new UrlDistributionOnlineInstallerUrlProvider(environmentProvider, "fac", httpClient, fvcSegmentProvider));
+                var facPath = "Software\\Dravoto\\DravotoAudioConverter";
+                var facSegmentProvider = new SegmentProvider(registryHelper, facPath);
+                return new DravotoApplication(AppType.DravotoAudioConverter, facPath, new Uri("Resources/fac_logo.png", UriKind.Relative), registryHelper,
+                    new UrlDistributionOnlineInstallerUrlProvider(environmentProvider, "fac", httpClient, facSegmentProvider));
             });
 
             // This product and the next use the legacy installer URL provider, which needs no HTTP

@@ -84,11 +84,11 @@ namespace ProductUpdater.Model
         {
             _analytics.HandleEvent(new Analytics.Events.ProductUpdater.ClickOnPushOfferEvent());
             // A new identifier per click, so every Accept produces separate payment info.
-            var idangerUiid = Guid.NewGuid();
+            var paymentSessionId = Guid.NewGuid();
             var fastSpringSystem = new FastSpringSystem(new AsyncExecutor(), new UrlOpener(), new ProductUpdaterFastSpringLinkGenerator(), _webPaymentAnalyticsSender);
             // One-year price in USD with the configured coupon.
             var offer = new Offer(_megaPackPricesProvider.GetOneYearPrice(), Products.Vc, PackType.mega, OfferType.common, Currency.Usd, _coupon, 0d);
-            var paymentInfo = new PaymentInfo(idangerUiid, offer);
+            var paymentInfo = new PaymentInfo(paymentSessionId, offer);
             fastSpringSystem.Pay(paymentInfo);
         }
 

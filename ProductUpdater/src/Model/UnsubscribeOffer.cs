@@ -26,13 +26,13 @@ namespace ProductUpdater.Model
         private readonly ILastDisplayTimeInfoProvider _lastDisplayTimeInfoProvider;
         private readonly ILastKeyActivationInfoProvider _lastKeyActivationInfoProvider;
         private readonly ISleeper _sleeper;
-        private readonly TimeSpan _delayBeforeFirstDisplay;
+        private readonly TimeSpan _delayBeforeRepeatedDisplay;
         private readonly string _productCategory = "Super sale popup";
 
         public UnsubscribeOffer(IUnsubscribeOfferViewFactory unsubscribeOfferViewFactory, IPeriodicSubscriptionsStateLoader periodicSubscriptionsStateLoader,
              IOfferCurrencyProvider offerCurrencyProvider, IKiosk kiosk, IAnalytics analytics, IThreadDispatcher threadDispatcher, ICounter displayNumberCounter, 
              int maximumNumberOfDisplay, ILastDisplayTimeInfoProvider lastDisplayTimeInfoProvider, ILastKeyActivationInfoProvider lastKeyActivationInfoProvider,
-             ISleeper sleeper, TimeSpan delayBeforeFirstDisplay)
+             ISleeper sleeper, TimeSpan delayBeforeRepeatedDisplay)
         {
             _unsubscribeOfferViewFactory = unsubscribeOfferViewFactory;
             _periodicSubscriptionsStateLoader = periodicSubscriptionsStateLoader;
@@ -45,7 +45,7 @@ namespace ProductUpdater.Model
             _lastDisplayTimeInfoProvider = lastDisplayTimeInfoProvider;
             _lastKeyActivationInfoProvider = lastKeyActivationInfoProvider;
             _sleeper = sleeper;
-            _delayBeforeFirstDisplay = delayBeforeFirstDisplay;
+            _delayBeforeRepeatedDisplay = delayBeforeRepeatedDisplay;
 
             // Attached once, in the constructor. It runs on every load until the loader is
             // stopped. An empty list never shows the offer. Every subscription must be cancelled
@@ -80,11 +80,11 @@ namespace ProductUpdater.Model
             {
                 // Example: with a maximum of 3 and a counter of 1, the offer shows again after the
                 // delay, unless a key was activated after the last display.
-                return _sleeper.Sleep(_delayBeforeFirstDisplay).ContinueWith(t => _threadDispatcher.Invoke(ShowOffer));
+                return _sleeper.Sleep(_delayBeforeRepeatedDisplay).ContinueWith(t => _threadDispatcher.Invoke(ShowOffer));
             }
 
             // Returned when nothing is scheduled, so callers always get a task.
-            return  Task.Factory.StartNew((() => { }));      
+            return  Task.Factory.StartNew(() => { });      
         }
 
         private bool HasUserActivatedAnyKeySinceLastDisplayTime()

@@ -7,6 +7,6 @@ namespace ProductUpdater.Services
         /// <summary>
         /// Returns nothing, so a failed download is not reported through this call.
         /// </summary>
-        void Download(Uri onlineInstallerUrl, string localName, string updateType);
+        void Download(Uri onlineInstallerUrl, string updateType, string localName);
     }
 }

@@ -39,18 +39,15 @@ namespace ProductUpdater.Services
             ini.Load(releasesIniBody);
             var onlineInstallerUrlString = ini.GetValue("OnlineUrl ", appKey);
 
-            var onlineInstallerUrl = new Uri(onlineInstallerUrlString.Trim('\"', ' '));
-            return onlineInstallerUrl;
+            return new Uri(onlineInstallerUrlString.Trim('\"', ' '));
         }
 
 
         private string DownloadReleasesIni()
         {
-            var proxy = new WebProxy();
-            var webClient = new WebClient{Proxy = proxy};
+            var webClient = new WebClient{Proxy = new WebProxy()};
 
-            var result = webClient.DownloadString(new Uri(PathToReleasesIni));
-            return result;
+            return webClient.DownloadString(new Uri(PathToReleasesIni));
         }
     }
 }

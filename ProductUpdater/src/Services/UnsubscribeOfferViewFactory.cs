@@ -6,8 +6,7 @@ namespace ProductUpdater.Services
     {
         public IView CreateOfferView()
         {
-            var view = new UnsubscribeOfferView();
-            return view;
+            return new UnsubscribeOfferView();
         }
     }
 }

@@ -26,8 +26,7 @@ namespace ProductUpdater.Model.Experiments
             // The assigned variant is stored under LocalMachine in the converter's Content key.
             Gift = new GiftExperiment(new ExperimentVariants<GiftExperimentVariants>(),
                 giftCroupier,
-                new RegistryBasedVariantStorage(new Regedit(Hive.LocalMachine,
-                    "SOFTWARE\\Dravoto\\DravotoVideoConverter\\Content")),
+                new RegistryBasedVariantStorage(new Regedit(Hive.LocalMachine, _experimentRegistryPath)),
                 new VariantConverter<GiftExperimentVariants>());
 
         }
